@@ -1,0 +1,73 @@
+using AnimalsOfCostaRica.Core.Models;
+using System.Collections.Generic;
+using System.Linq;
+using Xamarin.Forms;
+
+namespace AnimalsOfCostaRica.Core
+{
+	public static class PhotoCarouselHelper
+	{
+		/// <summary>
+		/// Fills the pages four species at a time in dictionary order, skipping unowned species
+		/// unless FullVersionThumbnails is on. A partly filled last page is kept, so 6 species give
+		/// pages of 4 and 2.
+		/// </summary>
+		public static List<PhotoCarouselContent> ToInfoCarouselContentList(this Dictionary<ImageSource, Species> dictionary)
+		{
+			List<PhotoCarouselContent> photoCarouselContentList = new List<PhotoCarouselContent>();
+			PhotoCarouselContent photoCarouselContent = new PhotoCarouselContent();
+
+			foreach (var i in dictionary)
+			{
+				bool speciesNotOwned = !ModelHelper.IsSpeciesOwned(i.Value);
+				if (!Helpers.Settings.FullVersionThumbnails && speciesNotOwned)
+					continue;
+
+				// The cast to FileImageSource assumes slot paths are file sources, which holds
+				// while they keep the "nophoto" string default.
+				if (photoCarouselContent.FirstSpecies == null && ((FileImageSource)photoCarouselContent.FirstSpeciesPhotoPath).File.Equals("nophoto"))
+				{
+					photoCarouselContent.FirstSpecies = i.Value;
+					photoCarouselContent.FirstSpeciesPhotoPath = i.Key;
+					photoCarouselContent.FirstSpeciesNotOwned = speciesNotOwned;
+				}
+				else if (photoCarouselContent.SecondSpecies == null && ((FileImageSource)photoCarouselContent.SecondSpeciesPhotoPath).File.Equals("nophoto"))
+				{
+					photoCarouselContent.SecondSpecies = i.Value;
+					photoCarouselContent.SecondSpeciesPhotoPath = i.Key;
+					photoCarouselContent.SecondSpeciesNotOwned = speciesNotOwned;
+				}
+				else if (photoCarouselContent.ThirdSpecies == null && ((FileImageSource)photoCarouselContent.ThirdSpeciesPhotoPath).File.Equals("nophoto"))
+				{
+					photoCarouselContent.ThirdSpecies = i.Value;
+					photoCarouselContent.ThirdSpeciesPhotoPath = i.Key;
+					photoCarouselContent.ThirdSpeciesNotOwned = speciesNotOwned;
+				}
+				else if (photoCarouselContent.FourthSpecies == null && ((FileImageSource)photoCarouselContent.FourthSpeciesPhotoPath).File.Equals("nophoto"))
+				{
+					photoCarouselContent.FourthSpecies = i.Value;
+					photoCarouselContent.FourthSpeciesPhotoPath = i.Key;
+					photoCarouselContent.FourthSpeciesNotOwned = speciesNotOwned;
+
+					photoCarouselContentList.Add(photoCarouselContent);
+					photoCarouselContent = new PhotoCarouselContent();
+
+					// A full page that ends on the last entry returns at once, so no empty page is
+					// added after it.
+					if (dictionary.Last().Value == photoCarouselContentList.Last().FourthSpecies)
+						return photoCarouselContentList;
+				}
+
+				// The end is found by comparing species, not position; if the same species appears
+				// under two keys, the loop can stop early.
+				if (i.Value == dictionary.Last().Value)
+				{
+					photoCarouselContentList.Add(photoCarouselContent);
+					return photoCarouselContentList;
+				}
+			}
+
+			return photoCarouselContentList;
+		}
+	}
+}

@@ -1,0 +1,44 @@
+using PropertyChanged;
+using System;
+
+namespace AnimalsOfCostaRica.Core
+{
+    [AddINotifyPropertyChanged]
+    public class ProgressBarViewModel
+    {
+        #region Fields
+        public event EventHandler ProgressChanged;
+        #endregion
+
+        #region Properties
+        #region Public
+        public bool IsDownloading { get; set; }
+        public double Progress
+        {
+            get { return progress; }
+            set
+            {
+                progress = value;
+                // Any assignment to Progress marks a download as running. Nothing in this class
+                // sets IsDownloading back to false.
+                IsDownloading = true;
+                FireProgressChanged();
+            }
+        }
+        #endregion
+
+        #region Private
+        private double progress;
+        #endregion
+        #endregion
+        #region Methods
+        private void FireProgressChanged()
+        {
+            // Fires on every set, even when the value is unchanged. It does nothing when there are
+            // no subscribers.
+            if (ProgressChanged != null)
+                ProgressChanged(this, new EventArgs());
+        }
+        #endregion
+    }
+}
