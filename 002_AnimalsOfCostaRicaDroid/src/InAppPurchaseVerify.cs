@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using Plugin.InAppBilling.InAppBillingImplementation;
+using static Plugin.InAppBilling.InAppBillingImplementation;
 
 namespace AnimalsOfCostaRica.Droid
 {

@@ -2359,6 +2359,26 @@ namespace AnimalsOfCostaRica.Droid {
             
             public const int tooltip_frame_light = 2131166366;
         }
+        
+        public partial class Id {
+            
+            public const int CloseButton = 2131230720;
+            
+            public const int DotIndicators = 2131230721;
+            
+            public const int ImageZoomView = 2131230722;
+            
+            public const int Slider = 2131230723;
+        }
+        
+        public partial class Layout {
+            
+            public const int App_Splash_Screen = 2131427328;
+            
+            public const int ImageZoomSlider = 2131427329;
+            
+            public const int ImageZoomSliderItem = 2131427330;
+        }
     }
 }
 #pragma warning restore 1591

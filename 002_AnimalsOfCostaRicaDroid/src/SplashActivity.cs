@@ -58,7 +58,7 @@ namespace AnimalsOfCostaRica.Droid
             CrossCurrentActivity.Current.Activity = this;
 
             UserDialogs.Init(this);
-            Platform.Init(this, bundle);
+            Xamarin.Essentials.Platform.Init(this, bundle);
             // Xamarin.Forms flags must be set before Forms.Init, or the experimental IndicatorView
             // is unavailable.
             Forms.SetFlags("IndicatorView_Experimental");

@@ -15,7 +15,6 @@ using Plugin.DownloadManager.Abstractions;
 using Plugin.DownloadManager;
 
 using AnimalsOfCostaRica.Core.Abstracts;
-using AnimalsOfCostaRica.Core.Events;
 using AnimalsOfCostaRica.Core.Helpers;
 using AnimalsOfCostaRica.Droid.Helpers;
 using AnimalsOfCostaRica.Core;
