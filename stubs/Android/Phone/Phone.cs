@@ -5,7 +5,7 @@ using System.IO;
 
 namespace StandIn
 {
-    public static class Phone
+    public static partial class Phone
     {
         /// <summary>The app's files folder (Context.FilesDir, Environment.SpecialFolder.Personal).</summary>
         public static string DataDir { get; set; } = Path.Combine(Path.GetTempPath(), "phone", "files");
