@@ -1,0 +1,55 @@
+// Stand-in for Acr.UserDialogs: toasts, loading indicators and alerts are shown as lines on the stand-in phone's screen.
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+using StandIn;
+
+namespace Acr.UserDialogs
+{
+    public enum MaskType { Black }
+
+    public interface IProgressDialog : IDisposable
+    {
+    }
+
+    public interface IUserDialogs
+    {
+        IDisposable Toast(string message, TimeSpan? dismissTimer = null);
+        IProgressDialog Loading(string title = null, Action onCancel = null, string cancelText = null, bool show = true, MaskType? maskType = null);
+        Task AlertAsync(string message, string title = null, string okText = null, CancellationToken? cancelToken = null);
+    }
+
+    public static class UserDialogs
+    {
+        public static IUserDialogs Instance { get; } = new PhoneDialogs();
+
+        public static void Init(Android.App.Activity activity) { }
+    }
+
+    class PhoneDialogs : IUserDialogs
+    {
+        public IDisposable Toast(string message, TimeSpan? dismissTimer = null)
+        {
+            Phone.Show("Toast: " + message);
+            return new Shown();
+        }
+
+        public IProgressDialog Loading(string title = null, Action onCancel = null, string cancelText = null, bool show = true, MaskType? maskType = null)
+        {
+            if (show)
+                Phone.Show(string.IsNullOrEmpty(title) ? "Loading..." : "Loading: " + title);
+            return new Shown();
+        }
+
+        public Task AlertAsync(string message, string title = null, string okText = null, CancellationToken? cancelToken = null)
+        {
+            Phone.Show("Alert: " + (string.IsNullOrEmpty(title) ? "" : title + ": ") + message + " [" + (okText ?? "OK") + "]");
+            return Task.CompletedTask;
+        }
+
+        class Shown : IProgressDialog
+        {
+            public void Dispose() { }
+        }
+    }
+}

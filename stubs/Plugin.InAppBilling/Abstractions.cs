@@ -1,0 +1,28 @@
+// Stand-in for Plugin.InAppBilling.Abstractions (Plugin.InAppBilling 2.x): the billing types the app reads.
+using System.Threading.Tasks;
+
+namespace Plugin.InAppBilling.Abstractions
+{
+    public enum ItemType { InAppPurchase, Subscription }
+
+    public enum PurchaseState { Purchased, Canceled }
+
+    public class InAppBillingProduct
+    {
+        public string ProductId { get; set; }
+        public string Name { get; set; }
+        public string Description { get; set; }
+        public string LocalizedPrice { get; set; }
+    }
+
+    public class InAppBillingPurchase
+    {
+        public string ProductId { get; set; }
+        public PurchaseState State { get; set; }
+    }
+
+    public interface IInAppBillingVerifyPurchase
+    {
+        Task<bool> VerifyPurchase(string signedData, string signature, string productId = null, string transactionId = null);
+    }
+}
