@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using AnimalsOfCostaRica.Core.Helpers;
+using AnimalsOfCostaRica.Core.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Acr.UserDialogs;

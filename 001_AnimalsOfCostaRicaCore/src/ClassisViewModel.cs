@@ -1,8 +1,6 @@
 using System;
-using AnimalsOfCostaRica.Core.CustomUI;
 using AnimalsOfCostaRica.Core.Helpers;
 using AnimalsOfCostaRica.Core.Models;
-using AnimalsOfCostaRica.Core.Resx;
 using AnimalsOfCostaRica.Core.ViewModels;
 using Xamarin.Forms;
 using System.Collections.ObjectModel;

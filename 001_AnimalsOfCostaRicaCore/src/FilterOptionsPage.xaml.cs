@@ -3,6 +3,7 @@ namespace AnimalsOfCostaRica.Core
 	using System;
 
 	using Xamarin.Forms;
+	using Xamarin.Forms.Xaml;
 
 	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class FilterOptionsPage : ContentPage

@@ -444,12 +444,12 @@ namespace AnimalsOfCostaRica.Core
             ShowMatchesTextColor = Colors.TextGrey;
 
             CrossPlatform.Run(
-                mobile: () =>
+                android: () =>
                 {
                     ClearAllBackgroundColor = Colors.DarkGrey;
                     ShowMatchesBackgroundColor = Colors.DarkGrey;
                 },
-                desktop: () =>
+                ios: () =>
                 {
                     ClearAllBackgroundColor = Color.Transparent;
                     ShowMatchesBackgroundColor = Color.Transparent;
@@ -1083,10 +1083,10 @@ namespace AnimalsOfCostaRica.Core
                         // Only species ids leave the using block, because the Realm objects cannot
                         // be used once the instance is disposed.
                         filterPage = new FilterListingPage(
-                            displayMode: Helpers.Settings.FilterListingHasDetails
+                            mode: Helpers.Settings.FilterListingHasDetails
                                 ? GroupingViewMode.Details
                                 : GroupingViewMode.Thumbnails,
-                            idLongtList: (from f in finalQuerySpeciesList select f.Id).ToList());
+                            species: (from f in finalQuerySpeciesList select f.Id).ToList());
                     }
 
                     var navPage = new TabbedModalNavigationPage(filterPage)
@@ -1127,28 +1127,28 @@ namespace AnimalsOfCostaRica.Core
         }
 
         /// <summary>
-        /// On desktop only the text colour changes, and the background keeps its previous value.
+        /// On iOS only the text colour changes, and the background keeps its previous value.
         /// </summary>
         private void SetNoFilterShowMatchesColor()
         {
             CrossPlatform.Run(
-                mobile: () =>
+                android: () =>
                 {
                     ShowMatchesTextColor = Colors.TextGrey;
                     ShowMatchesBackgroundColor = Colors.DarkGrey;
                 },
-                desktop: () => { ShowMatchesTextColor = Colors.TextGrey; });
+                ios: () => { ShowMatchesTextColor = Colors.TextGrey; });
         }
 
         private void SetHasFilterShowMatchesColor()
         {
             CrossPlatform.Run(
-                mobile: () =>
+                android: () =>
                 {
                     ShowMatchesTextColor = Colors.Background;
                     ShowMatchesBackgroundColor = Colors.Selection;
                 },
-                desktop: () => { ShowMatchesTextColor = Colors.Selection; });
+                ios: () => { ShowMatchesTextColor = Colors.Selection; });
         }
 
         /// <summary>

@@ -316,7 +316,7 @@ namespace AnimalsOfCostaRica.Core
             return nameForCurrentLanguage;
         }
 
-        public static string GetNameForCurrentLanguage(CellModel model)
+        public static string GetNameForCurrentLanguage(this CellModel model)
         {
             string nameForCurrentLanguage = string.Empty;
 
@@ -377,7 +377,7 @@ namespace AnimalsOfCostaRica.Core
         /// Sorting. orderedIds returns the ids in that same order, matching the rows of the grouped
         /// result.
         /// </summary>
-        public static List<Grouping<FormattedString, CellModel>> SpeciesIdListToGroupingList(IEnumerable<string> speciesIds, out List<string> orderedIds, Action<CellModel> removeFavourite = null, Action<CellModel> removeSeen = null)
+        public static List<Grouping<FormattedString, CellModel>> SpeciesIdListToGroupingList(this IEnumerable<string> speciesIds, out List<string> orderedIds, Action<CellModel> removeFavourite = null, Action<CellModel> removeSeen = null)
         {
             orderedIds = new List<string>();
             List<string> _ids = speciesIds.ToList();

@@ -1,4 +1,3 @@
-using AnimalsOfCostaRica.Core.Utils;
 using Realms;
 using System.Collections.Generic;
 

@@ -15,7 +15,7 @@ using PropertyChanged;
 
 namespace AnimalsOfCostaRica.Core
 {
-    [AddINotifyPropertyChanged]
+    [AddINotifyPropertyChangedInterface]
     public class OrdoViewModel : BaseViewModel
     {
         #region Properties

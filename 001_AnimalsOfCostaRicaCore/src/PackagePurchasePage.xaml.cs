@@ -68,7 +68,7 @@ namespace AnimalsOfCostaRica.Core
                             return;
                     }
                             
-                    await DownloadHelper.DownloadByStoreIdAsync(package.ProductId);
+                    await DownloadHelper.DownloadByStoreIdAsync(new[] { package.ProductId });
                     return;
                 }
 
@@ -84,9 +84,9 @@ namespace AnimalsOfCostaRica.Core
                             realm.Write(() => { pkg.IsOwned = true; });
                     }
 
-                    await DownloadHelper.DownloadByStoreIdAsync(package.ProductId);
+                    await DownloadHelper.DownloadByStoreIdAsync(new[] { package.ProductId });
 
-                    await _viewModel.ListPackagesAsync(syncReloadViewModel: true);
+                    await _viewModel.ListPackagesAsync(shouldForceUpdate: true);
 
                     if (_viewModel.IsModal)
                         await Navigation.PopModalAsync();

@@ -8,7 +8,7 @@ using Xamarin.Forms;
 
 namespace AnimalsOfCostaRica.Core
 {
-    [AddINotifyPropertyChanged]
+    [AddINotifyPropertyChangedInterface]
     public class PackagePurchaseViewModel
     {
         #region Properties

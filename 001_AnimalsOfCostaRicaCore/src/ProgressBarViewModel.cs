@@ -3,7 +3,7 @@ using System;
 
 namespace AnimalsOfCostaRica.Core
 {
-    [AddINotifyPropertyChanged]
+    [AddINotifyPropertyChangedInterface]
     public class ProgressBarViewModel
     {
         #region Fields

@@ -77,7 +77,7 @@ namespace AnimalsOfCostaRica.Core
                     // this download.
                     await ConnectivityHelper.Run(async () =>
                     {
-                        await DownloadHelper.DownloadByStoreIdAsync(package.ProductId);
+                        await DownloadHelper.DownloadByStoreIdAsync(new[] { package.ProductId });
                     }, Settings.AllowDownloadOverCellularData);
                 }
             }

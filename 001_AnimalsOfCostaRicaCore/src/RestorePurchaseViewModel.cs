@@ -7,7 +7,7 @@ using Xamarin.Forms;
 
 namespace AnimalsOfCostaRica.Core
 {
-    [AddINotifyPropertyChanged]
+    [AddINotifyPropertyChangedInterface]
     public class RestorePurchaseViewModel
     {
         #region Properties
@@ -37,7 +37,7 @@ namespace AnimalsOfCostaRica.Core
             {
                 try
                 {
-                    Packages = await InAppPurchaseHelper.UpdatePackageOwnershipInDb(useCacheIfPossible: true);
+                    Packages = await InAppPurchaseHelper.UpdatePackageOwnershipInDb(shouldForceUpdate: false);
                 }
                 catch (Exception)
                 {

@@ -5,7 +5,6 @@ using System.Globalization;
 using System.Windows.Input;
 using AnimalsOfCostaRica.Core.Annotations;
 using AnimalsOfCostaRica.Core.Helpers;
-using AnimalsOfCostaRica.Core.Services;
 using PropertyChanged;
 using Xamarin.Forms;
 
@@ -203,7 +202,7 @@ namespace AnimalsOfCostaRica.Core
                     DownloadHelper.Download();
                 },
                 DownloadOverCellularData,
-                noConnectionMessage: noConnection);
+                shouldAlert: true, message: noConnection);
             }
         }
 

@@ -11,7 +11,6 @@ using Xamarin.Forms;
 
 namespace AnimalsOfCostaRica.Core
 {
-    [AddINotifyPropertyChangedInterface]
     [UsedImplicitly(ImplicitUseTargetFlags.WithMembers)]
     public class SpeciesDetailsViewModel : BaseViewModel, INotifyPropertyChanged
     {

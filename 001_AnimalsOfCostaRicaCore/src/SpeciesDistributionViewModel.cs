@@ -10,7 +10,6 @@ using Xamarin.Forms;
 
 namespace AnimalsOfCostaRica.Core
 {
-    [AddINotifyPropertyChangedInterface]
     [UsedImplicitly(ImplicitUseTargetFlags.WithMembers)]
     public class SpeciesDistributionViewModel : BaseViewModel, INotifyPropertyChanged
     {

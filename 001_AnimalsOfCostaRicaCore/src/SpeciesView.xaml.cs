@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using AnimalsOfCostaRica.Core.Resources;
 using FFImageLoading.Forms;
 
 namespace AnimalsOfCostaRica.Core {

@@ -6,7 +6,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using AnimalsOfCostaRica.Core.Helpers;
 using AnimalsOfCostaRica.Core.Models;
-using AnimalsOfCostaRica.Core.Resources;
+using Realms;
 using AnimalsOfCostaRica.Core.ViewModels;
 using Rg.Plugins.Popup.Extensions;
 using Xamarin.Forms;

@@ -1,4 +1,3 @@
-using AnimalsOfCostaRica.Core.Models.Mapping;
 using Realms;
 using Xamarin.Forms;
 
@@ -10,8 +9,8 @@ namespace AnimalsOfCostaRica.Core.Helpers
 		/// <summary>
 		/// Asks only for records whose Use_for contains ProdV2, returning just three fields.
 		/// </summary>
-		public const string AirTableProductionDatabaseApiUrl = "https://api.airtable.com/v0/YOUR_AIRTABLE_BASE_ID/Table%201?filterByFormula=(OR(FIND(\"ProdV2\", Use_for) > 0))&fields[]=API_URL&fields[]=Base_Version&fields[]=File";
-		public const string AirTableMetaDatabaseApiUrl = "https://api.airtable.com/v0/YOUR_AIRTABLE_BASE_ID/Table%201";
+		public static string AirTableProductionDatabaseApiUrl => Settings.AirTableApiAddress + "/v0/YOUR_AIRTABLE_BASE_ID/Table%201?filterByFormula=(OR(FIND(\"ProdV2\", Use_for) > 0))&fields[]=API_URL&fields[]=Base_Version&fields[]=File";
+		public static string AirTableMetaDatabaseApiUrl => Settings.AirTableApiAddress + "/v0/YOUR_AIRTABLE_BASE_ID/Table%201";
         /// <summary>
         /// Resolved through DependencyService when Constants is first touched, so IDatabaseHelper
         /// must already be registered. Changing persisted model shapes needs SchemaVersion raised.

@@ -13,6 +13,7 @@ namespace AnimalsOfCostaRica.Core.Helpers
         const string fullVersionThumbnails = "fullVersionThumbnails";
         const string allowDownloadOverCellularData = "allowDownloadOverCellularData";
         const string updateDatabaseApiAddress = "updateDatabaseApiAddress";
+        const string airTableApiAddress = "AirTableApiAddress";
 
         /// <summary>
         /// Indicates what is the last version of the database which has been distributed with a
@@ -71,6 +72,15 @@ namespace AnimalsOfCostaRica.Core.Helpers
         {
             get => Preferences.Get(updateDatabaseApiAddress, string.Empty);
             set => Preferences.Set(updateDatabaseApiAddress, value);
+        }
+
+        /// <summary>
+        /// Scheme and host that Constants builds the AirTable URLs from.
+        /// </summary>
+        public static string AirTableApiAddress
+        {
+            get => Preferences.Get(airTableApiAddress, "https://api.airtable.com");
+            set => Preferences.Set(airTableApiAddress, value);
         }
 
         public static string InstalledDatabaseVersion

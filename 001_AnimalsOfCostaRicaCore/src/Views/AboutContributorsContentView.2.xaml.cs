@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace AnimalsOfCostaRica.Core.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AboutContributorsContentView : ContentView
     {
         

@@ -1,5 +1,4 @@
 using System.Linq;
-using AnimalsOfCostaRica.Core.Models.RestDB;
 using Newtonsoft.Json;
 using Realms;
 
