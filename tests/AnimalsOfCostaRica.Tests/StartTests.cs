@@ -1,0 +1,20 @@
+using Xunit;
+
+namespace AnimalsOfCostaRica.Tests
+{
+    public class StartTests
+    {
+        [Fact]
+        public void TheAppStartsOnItsHomeScreenAndOpensTheBrowseTab()
+        {
+            using var phone = new PhoneRun();
+            Assert.Contains("(HomePage)", phone.Screen);
+
+            var tabs = phone.Tap("OpenMainPage");
+
+            Assert.Contains("tab Browse (current)", tabs);
+            Assert.Contains("Mammalia", tabs);
+            Assert.Equal("2020-05-27.r36", (string)phone.Preference("installedDatabaseVersion"));
+        }
+    }
+}
