@@ -155,7 +155,7 @@ namespace StandIn
                 var target = new Target { Tap = () => { if (ve.IsEnabled) gesture.SendTapped((View)e); } };
                 int line = Reserve(target);
                 var inner = new List<string>();
-                if (text != null) inner.Add(text);
+                if (text != null && !(e is Image)) inner.Add(text);
                 Children(e, indent + 1, inner);
                 var name = FileName((e as Image)?.Source);
                 var handler = HandlerName(gesture);
@@ -176,6 +176,9 @@ namespace StandIn
         {
             if (e is Label label)
                 return Clean(label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text);
+            // A picture shows as its file name, e.g. <lock_image.png>.
+            if (e is Image image && FileName(image.Source) is string name)
+                return "<" + name + ">";
             return null;
         }
 
