@@ -125,15 +125,17 @@ namespace AnimalsOfCostaRica.Tests
         }
     }
 
-    /// <summary>The AirTable stand-in on 127.0.0.1:8071, where the shipped database's files point.</summary>
+    /// <summary>The AirTable stand-in on 127.0.0.1; the shipped database's files point at port 8071.</summary>
     public sealed class AirTableServer : IDisposable
     {
-        public const string Address = "http://127.0.0.1:8071";
         readonly Process _process;
 
-        public AirTableServer()
+        public string Address { get; }
+
+        public AirTableServer(int port = 8071)
         {
-            _process = Process.Start(new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "AirTable.dll")}\" 8071 \"{Path.Combine(AppContext.BaseDirectory, "data")}\"")
+            Address = "http://127.0.0.1:" + port;
+            _process = Process.Start(new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "AirTable.dll")}\" {port} \"{Path.Combine(AppContext.BaseDirectory, "data")}\"")
             {
                 RedirectStandardOutput = true,
                 UseShellExecute = false,
