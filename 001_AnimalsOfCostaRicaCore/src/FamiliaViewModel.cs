@@ -131,7 +131,7 @@ namespace AnimalsOfCostaRica.Core
             SetNavigationBarButtons();
         }
 
-        void RefreshList()
+        public void RefreshList()
         {
             List<CellModel> cellList = null;
             using (var realm = Realm.GetInstance(Constants.RealmConfig))

@@ -54,7 +54,7 @@ namespace AnimalsOfCostaRica.Core
         #endregion
 
         #region Methods
-        private void RefreshList()
+        public void RefreshList()
         {
             List<CellModel> cellModelList;
             using (var realm = Realm.GetInstance(Helpers.Constants.RealmConfig))
