@@ -7,11 +7,11 @@ namespace AnimalsOfCostaRica.Core
 {
     /// <summary>
     /// Label whose text holds addresses. A tap opens the first web address or e-mail address
-    /// found in the text; text without one does nothing.
+    /// found in the text (without the brackets or punctuation around it); text without one does nothing.
     /// </summary>
     public class HyperlinkLabel : Label
     {
-        static readonly Regex LinkRegex = new Regex(@"https?://\S+|www\.\S+|[\w.+-]+@[\w-]+(\.[\w-]+)+");
+        static readonly Regex LinkRegex = new Regex(@"(https?://|www\.)[^\s()]*[^\s().,;]|[\w.+-]+@[\w-]+(\.[\w-]+)+");
 
         public HyperlinkLabel()
         {
