@@ -66,7 +66,7 @@ namespace AnimalsOfCostaRica.Droid
 
             CrossDownloadManager.PathNameForDownloadedFile = file =>
                 Path.Combine(Settings.ShouldUseRemovableStorage && Settings.RemovableStorageDownloadPath != string.Empty
-                    ? Settings.RemovableStorageDownloadPath : Settings.DefaultDownloadPath, Path.GetFileName(file.Url));
+                    ? Settings.RemovableStorageDownloadPath : Settings.DefaultDownloadPath, System.Net.WebUtility.UrlDecode(Path.GetFileName(file.Url)));
         }
     }
 }

@@ -200,6 +200,8 @@ namespace AnimalsOfCostaRica.Core.Helpers
 
 			var manager = sender as DownloadManager;
 
+			Settings.LastDownloadAttemptIsHiRes = manager.IsHiResDownload;
+
 			bool downloadingUpdate = manager.IsUpdate;
 
 			App.IsUpdatingDemoPkg = downloadingUpdate;
@@ -375,7 +377,7 @@ namespace AnimalsOfCostaRica.Core.Helpers
 					// archive and writing to Realm can take a long time.
 					Task.Run(() => {
 
-						var filename = Path.GetFileName(download.Url);
+						var filename = System.Net.WebUtility.UrlDecode(Path.GetFileName(download.Url));
 
 						var analyticEventProps = new Dictionary<string, string>{
 							{"filename", filename },
