@@ -203,6 +203,9 @@ namespace AnimalsOfCostaRica.Core
                 },
                 DownloadOverCellularData,
                 shouldAlert: true, message: noConnection);
+
+                if (!DownloadHelper.IsDownloading)
+                    RefreshUpdateButton();
             }
         }
 
