@@ -65,8 +65,12 @@ namespace AnimalsOfCostaRica.Droid
             Settings.RemovableStorageDownloadPath = new InformationHelper().RemovableStoragePath;
 
             CrossDownloadManager.PathNameForDownloadedFile = file =>
-                Path.Combine(Settings.ShouldUseRemovableStorage && Settings.RemovableStorageDownloadPath != string.Empty
+            {
+                // A card put in after the start has its folder too; extraction looks there.
+                Settings.RemovableStorageDownloadPath = new InformationHelper().RemovableStoragePath;
+                return Path.Combine(Settings.ShouldUseRemovableStorage && Settings.RemovableStorageDownloadPath != string.Empty
                     ? Settings.RemovableStorageDownloadPath : Settings.DefaultDownloadPath, Path.GetFileName(file.Url));
+            };
         }
     }
 }
