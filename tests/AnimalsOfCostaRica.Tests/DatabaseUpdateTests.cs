@@ -1,0 +1,117 @@
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace AnimalsOfCostaRica.Tests
+{
+    public class DatabaseUpdateTests
+    {
+        const string Shipped = "2020-05-27.r36", Production = "2020-09-14.r37", Test = "2020-10-02.r38";
+
+        static JToken Species(PhoneRun phone, string id) =>
+            phone.Database()["Species"].FirstOrDefault(s => (string)s["Id"] == id);
+
+        [Fact]
+        public void ANewerDatabaseIsDownloadedAndInstalledAtTheNextStart()
+        {
+            using var server = new AirTableServer(8072);
+            string root;
+            using (var phone = new PhoneRun(airTable: server.Address))
+            {
+                root = phone.Root;
+                Assert.True(phone.WaitFor("Restart needed"));
+                Assert.Equal(Shipped, (string)phone.Preference("installedDatabaseVersion"));
+            }
+
+            using (var phone = new PhoneRun(root, server.Address))
+            {
+                Assert.Contains("1 O | 4 F | 12 S | Amphibians | Amphibia", phone.Tap("OpenMainPage"));
+                Assert.Equal(Production, (string)phone.Preference("installedDatabaseVersion"));
+                Assert.DoesNotContain("Restart needed", phone.Do("wait"));
+            }
+        }
+
+        [Fact]
+        public void WithoutTheServerTheAppStartsOnItsDatabaseWithoutAnAlert()
+        {
+            using var phone = new PhoneRun(airTable: "http://127.0.0.1:8072");
+
+            Assert.DoesNotContain("Alert:", phone.Screen + phone.Do("wait"));
+            Assert.Contains("1 O | 4 F | 10 S | Amphibians | Amphibia", phone.Tap("OpenMainPage"));
+            Assert.Equal(Shipped, (string)phone.Preference("installedDatabaseVersion"));
+            Assert.Null(phone.Preference("updateDatabaseVersion"));
+        }
+
+        [Fact]
+        public void FavouriteAndSeenMarksAreKeptInTheNewDatabase()
+        {
+            using var server = new AirTableServer(8072);
+            string root;
+            using (var phone = new PhoneRun(airTable: server.Address))
+            {
+                root = phone.Root;
+                phone.WaitFor("Restart needed");
+                phone.Tap("Continue with free version");
+                phone.Tap("OpenMainPage");
+                phone.Tap("Amphibia");
+                phone.Tap("Anura");
+                phone.Tap("Hylidae");
+                int row = phone.Number("Agalychnis callidryas");
+                phone.Do("tap " + (row + 1));
+                phone.Do("tap " + (row + 2));
+                Assert.Contains("Agalychnis callidryas", phone.Tap("tab Favourites"));
+                Assert.Contains("Agalychnis callidryas", phone.Tap("tab Seen"));
+            }
+
+            using (var phone = new PhoneRun(root, server.Address))
+            {
+                Assert.NotNull(Species(phone, "Species-31"));
+                Assert.True((bool)Species(phone, "Species-21")["IsFavourite"]);
+                Assert.True((bool)Species(phone, "Species-21")["HasSeen"]);
+            }
+        }
+
+        [Fact]
+        public void TheDeveloperOverrideInstallsTheChosenVersionAndAnOlderProductionOneIsNotDownloaded()
+        {
+            string root;
+            var first = new PhoneRun(airTable: "http://127.0.0.1:8072");
+            // The server comes after the start, so that start finds no update.
+            using var server = new AirTableServer(8072);
+            using (var phone = first)
+            {
+                root = phone.Root;
+                phone.Tap("OpenMainPage");
+                phone.Tap("menu About");
+                for (int i = 0; i < 4; i++)
+                    Assert.DoesNotContain("Developer Options enabled!", phone.Tap("AcrLogoTapped"));
+                Assert.Contains("Developer Options enabled!", phone.Tap("AcrLogoTapped"));
+                phone.Do("back");
+                phone.Tap("menu Settings");
+                phone.Tap("Developer Options");
+                Assert.True(phone.WaitFor(Test));
+                Assert.Contains(Production, phone.Screen);
+                phone.Tap(Test);
+                phone.Tap("Override database on next start");
+                Assert.Equal(Test, (string)phone.Preference("OverrideDatabaseVersion"));
+            }
+
+            using (var phone = new PhoneRun(root, server.Address))
+            {
+                Assert.Equal(Test, (string)phone.Preference("installedDatabaseVersion"));
+                phone.Tap("OpenMainPage");
+                phone.Tap("menu Settings");
+                phone.Tap("Developer Options");
+                Assert.Contains("switch off", phone.Tap("Override database on next start"));
+            }
+
+            // The production version is older than the installed one.
+            using (var phone = new PhoneRun(root, server.Address))
+            {
+                Assert.DoesNotContain("Restart needed", phone.Do("wait"));
+                Assert.Equal(Test, (string)phone.Preference("installedDatabaseVersion"));
+                Assert.Equal(Test, (string)phone.Preference("updateDatabaseVersion"));
+            }
+        }
+    }
+}
