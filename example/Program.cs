@@ -1,5 +1,5 @@
 // Plays the phone's part: starts the app on the stand-in phone, prints its screen and reads commands
-// (tap N, type N text, pick N index, back, yes, no, network off|on|cellular, sdcard in|out, wait, quit).
+// (tap N, hold N, type N text, pick N index, back, yes, no, network off|on|cellular, sdcard in|out, wait, quit).
 using System;
 using System.IO;
 using StandIn;

@@ -130,6 +130,15 @@ namespace StandIn
             target.Pick(index);
         });
 
+        /// <summary>Long press on element [n] (where the platform view reacts to one: the photo zoom slider).</summary>
+        public static void Hold(int n) => Input(() =>
+        {
+            var target = Numbered(n);
+            if (target.Hold == null) throw new InvalidOperationException("\"" + target.Text + "\" takes no long press");
+            if (Dialogs.Count > 0) throw new InvalidOperationException("a dialog is open: answer it first");
+            target.Hold();
+        });
+
         /// <summary>The Back button: closes a dialog, else the top popup, else goes to the activity.</summary>
         public static void Back() => Input(() =>
         {
@@ -169,7 +178,7 @@ namespace StandIn
             output.Flush();
         }
 
-        /// <summary>One command: tap N, type N text, pick N index, back, yes, no, network off|on|cellular, sdcard in|out, wait.</summary>
+        /// <summary>One command: tap N, hold N, type N text, pick N index, back, yes, no, network off|on|cellular, sdcard in|out, wait.</summary>
         public static void Command(string line)
         {
             var parts = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
@@ -177,6 +186,7 @@ namespace StandIn
             switch (parts[0])
             {
                 case "tap": Tap(int.Parse(Arg(1))); break;
+                case "hold": Hold(int.Parse(Arg(1))); break;
                 case "type": Type(int.Parse(Arg(1)), parts.Length > 2 ? parts[2] : ""); break;
                 case "pick": Pick(int.Parse(Arg(1)), int.Parse(Arg(2))); break;
                 case "back": Back(); break;

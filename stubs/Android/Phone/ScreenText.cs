@@ -20,12 +20,14 @@ namespace StandIn
         public Action Tap;
         public Action<string> Type;
         public Action<int> Pick;
+        public Action Hold;
         public bool InDialog;
     }
 
     class ScreenText
     {
         static readonly ConditionalWeakTable<ItemsView, Dictionary<object, View>> ItemViews = new ConditionalWeakTable<ItemsView, Dictionary<object, View>>();
+        static readonly ConditionalWeakTable<View, StrongBox<int>> SliderPages = new ConditionalWeakTable<View, StrongBox<int>>();
         static readonly FieldInfo TappedField = typeof(TapGestureRecognizer).GetField("Tapped", BindingFlags.Instance | BindingFlags.NonPublic);
         static readonly MethodInfo GetContext = typeof(BindableObject).GetMethod("GetContext", BindingFlags.Instance | BindingFlags.NonPublic);
 
@@ -119,6 +121,9 @@ namespace StandIn
                 case ListView list: ListRows(list, indent); return;
                 case TableView table: TableRows(table, indent); return;
                 case ItemsView items: ItemRows(items, indent); return;
+                case Button b when Clean(b.Text) == null && FileName(b.ImageSource) is string picture:
+                    Control(indent, "button <" + picture + ">", b, new Target { Text = picture, Tap = b.SendClicked });
+                    return;
                 case Button b:
                     Control(indent, "button \"" + Clean(b.Text) + "\"", b, new Target { Text = Clean(b.Text) ?? "", Tap = b.SendClicked });
                     return;
@@ -145,6 +150,9 @@ namespace StandIn
                 case ProgressBar pb:
                     Add(indent, "progress " + Math.Round(pb.Progress * 100) + "%");
                     return;
+                case View slider when slider.GetType().GetProperty("ImagePaths")?.GetValue(slider) is IList<string> paths:
+                    Slider(slider, paths, indent);
+                    return;
             }
 
             var gesture = ve.InputTransparent ? null
@@ -170,6 +178,36 @@ namespace StandIn
                 else Add(indent, text);
             }
             Children(e, indent, texts);
+        }
+
+        /// <summary>A view whose native renderer pages through pictures (ImagePaths), as the app's photo zoom
+        /// slider: one line per picture, the shown one marked. Tap = swipe to it (the renderer then runs
+        /// CurrentIndexChangedCommand with its index); hold = long press on it (IsOverlayVisible on).</summary>
+        void Slider(View slider, IList<string> paths, int indent)
+        {
+            var type = slider.GetType();
+            var page = SliderPages.GetValue(slider, v => new StrongBox<int>((int)(type.GetProperty("StartingIndex")?.GetValue(v) ?? 0)));
+            for (int i = 0; i < paths.Count; i++)
+            {
+                int index = i;
+                Action swipe = () =>
+                {
+                    if (page.Value == index) return;
+                    page.Value = index;
+                    (type.GetProperty("CurrentIndexChangedCommand")?.GetValue(slider) as System.Windows.Input.ICommand)?.Execute(index);
+                };
+                Add(indent, "photo <" + Clean(paths[i]) + ">" + (i == page.Value ? " (current)" : ""), new Target
+                {
+                    Text = Clean(paths[i]) ?? "",
+                    Tap = swipe,
+                    Hold = () =>
+                    {
+                        swipe();
+                        type.GetProperty("ShouldShowInterface")?.SetValue(slider, true);
+                        type.GetProperty("IsOverlayVisible")?.SetValue(slider, true);
+                    },
+                });
+            }
         }
 
         static string TextOf(Element e)
@@ -272,7 +310,16 @@ namespace StandIn
                 var target = tap == null ? null : new Target { Tap = tap };
                 int line = Reserve(target);
                 var texts = new List<string>();
+                int first = Targets.Count;
                 Walk(view, indent + 1, texts);
+                // A carousel shows one item at a time: touching another one first scrolls to it.
+                if (items is CarouselView carousel)
+                    foreach (var inner in Targets.Skip(first).Where(t => t.Tap != null))
+                    {
+                        var touch = inner.Tap;
+                        var position = carousel.ItemsSource.Cast<object>().ToList().IndexOf(item);
+                        inner.Tap = () => { ((IElementController)carousel).SetValueFromRenderer(CarouselView.PositionProperty, position); touch(); };
+                    }
                 var text = texts.Count > 0 ? string.Join(" | ", texts) : null;
                 if (target != null) target.Text = text ?? "";
                 Fill(line, indent, text == null && target == null ? null : "item: " + (text ?? ""));
