@@ -126,7 +126,7 @@ namespace AnimalsOfCostaRica.Tests
             var data = Path.Combine(PhoneRun.NewRoot(), "data");
             CopyFolder(Path.Combine(AppContext.BaseDirectory, "data"), data);
             File.Copy(Path.Combine(data, "files", "aocr_birds_medres.zip"), Path.Combine(data, "files", "aocr_birds_medres,2.zip"));
-            using var server = new Server(data);
+            using var server = new AirTableServer(data: data);
             var root = Phones.Installed(database =>
             {
                 Phones.DemoInstalled(database);
@@ -138,28 +138,6 @@ namespace AnimalsOfCostaRica.Tests
             Assert.Contains("Package download finished!", Phones.Until(phone, "Package download finished!"));
             Assert.True((bool)Phones.Row(phone.Database(), "File", "File-2")["IsInstalled"]);
             Assert.True((bool)Phones.Row(phone.Database(), "Package", "Package-3")["IsMedResInstalled"]);
-        }
-
-        /// <summary>The AirTable stand-in on port 8071 serving the given data folder.</summary>
-        sealed class Server : IDisposable
-        {
-            readonly Process _process;
-
-            public Server(string data)
-            {
-                _process = Process.Start(new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "AirTable.dll")}\" 8071 \"{data}\"")
-                {
-                    RedirectStandardOutput = true,
-                    UseShellExecute = false,
-                });
-                Assert.Contains("listening", _process.StandardOutput.ReadLine());
-            }
-
-            public void Dispose()
-            {
-                _process.Kill(true);
-                _process.Dispose();
-            }
         }
 
         static void CopyFolder(string from, string to)

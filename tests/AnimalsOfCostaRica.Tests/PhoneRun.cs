@@ -132,10 +132,10 @@ namespace AnimalsOfCostaRica.Tests
 
         public string Address { get; }
 
-        public AirTableServer(int port = 8071)
+        public AirTableServer(int port = 8071, string data = null)
         {
             Address = "http://127.0.0.1:" + port;
-            _process = Process.Start(new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "AirTable.dll")}\" {port} \"{Path.Combine(AppContext.BaseDirectory, "data")}\"")
+            _process = Process.Start(new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "AirTable.dll")}\" {port} \"{data ?? Path.Combine(AppContext.BaseDirectory, "data")}\"")
             {
                 RedirectStandardOutput = true,
                 UseShellExecute = false,
@@ -147,6 +147,7 @@ namespace AnimalsOfCostaRica.Tests
         public void Dispose()
         {
             _process.Kill(true);
+            _process.WaitForExit();
             _process.Dispose();
         }
     }
