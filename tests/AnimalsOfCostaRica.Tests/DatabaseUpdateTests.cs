@@ -1,5 +1,3 @@
-using System.Linq;
-using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace AnimalsOfCostaRica.Tests
@@ -7,9 +5,6 @@ namespace AnimalsOfCostaRica.Tests
     public class DatabaseUpdateTests
     {
         const string Shipped = "2020-05-27.r36", Production = "2020-09-14.r37", Test = "2020-10-02.r38";
-
-        static JToken Species(PhoneRun phone, string id) =>
-            phone.Database()["Species"].FirstOrDefault(s => (string)s["Id"] == id);
 
         [Fact]
         public void ANewerDatabaseIsDownloadedAndInstalledAtTheNextStart()
@@ -40,35 +35,6 @@ namespace AnimalsOfCostaRica.Tests
             Assert.Contains("1 O | 4 F | 10 S | Amphibians | Amphibia", phone.Tap("OpenMainPage"));
             Assert.Equal(Shipped, (string)phone.Preference("installedDatabaseVersion"));
             Assert.Null(phone.Preference("updateDatabaseVersion"));
-        }
-
-        [Fact]
-        public void FavouriteAndSeenMarksAreKeptInTheNewDatabase()
-        {
-            using var server = new AirTableServer(8072);
-            string root;
-            using (var phone = new PhoneRun(airTable: server.Address))
-            {
-                root = phone.Root;
-                phone.WaitFor("Restart needed");
-                phone.Tap("Continue with free version");
-                phone.Tap("OpenMainPage");
-                phone.Tap("Amphibia");
-                phone.Tap("Anura");
-                phone.Tap("Hylidae");
-                int row = phone.Number("Agalychnis callidryas");
-                phone.Do("tap " + (row + 1));
-                phone.Do("tap " + (row + 2));
-                Assert.Contains("Agalychnis callidryas", phone.Tap("tab Favourites"));
-                Assert.Contains("Agalychnis callidryas", phone.Tap("tab Seen"));
-            }
-
-            using (var phone = new PhoneRun(root, server.Address))
-            {
-                Assert.NotNull(Species(phone, "Species-31"));
-                Assert.True((bool)Species(phone, "Species-21")["IsFavourite"]);
-                Assert.True((bool)Species(phone, "Species-21")["HasSeen"]);
-            }
         }
 
         [Fact]

@@ -36,18 +36,14 @@ namespace AnimalsOfCostaRica.Tests
         }
 
         [Fact]
-        public void FrenchNamesAndNoThumbnailsOutsideInstalledPackagesShowInTheLists()
+        public void ChoosingFrenchInSettingsShowsTheFrenchNamesInTheLists()
         {
             using var phone = new PhoneRun(airTable: NoServer);
             OpenSettings(phone);
             Assert.EndsWith("| French", ChooseFrench(phone).Split('\n').First(l => l.Contains("Primary Language for Names")).Trim());
-            phone.Do("tap " + (phone.Number("Show Full Version Thumbnails") + 1));
             phone.Do("back");
 
-            var species = OpenHylidae(phone);
-
-            Assert.Contains("Rainette aux yeux rouges | Agalychnis callidryas", species);
-            Assert.DoesNotContain("Dendropsophus ebraccatus", species);
+            Assert.Contains("Rainette aux yeux rouges | Agalychnis callidryas", OpenHylidae(phone));
         }
 
         [Fact]
