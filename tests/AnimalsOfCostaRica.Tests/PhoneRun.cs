@@ -31,7 +31,8 @@ namespace AnimalsOfCostaRica.Tests
         {
             Root = root ?? NewRoot();
             var args = $"\"{Path.Combine(AppContext.BaseDirectory, "Example.dll")}\" --data \"{Root}\" "
-                + (airTable != null ? $"--airtable {airTable} " : "") + string.Join(" ", options);
+                // No run reaches the real AirTable host: by default the app asks this machine.
+                + $"--airtable {airTable ?? "http://127.0.0.1:8071"} " + string.Join(" ", options);
             _process = Process.Start(new ProcessStartInfo("dotnet", args)
             {
                 RedirectStandardInput = true,
