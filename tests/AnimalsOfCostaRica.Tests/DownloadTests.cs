@@ -20,7 +20,7 @@ namespace AnimalsOfCostaRica.Tests
             phone.Tap("Settings");
             phone.Tap("\"Update\"");
 
-            var seen = Phones.Until(phone, "Thumbnail download finished!");
+            var seen = phone.Until("Thumbnail download finished!");
             Assert.Contains("Thumbnail download starting!", seen);
             Assert.Contains("Thumbnail download finished!", seen);
             var downloads = (string)phone.Preference("DEFAULT_DOWNLOAD_PATH");
@@ -77,7 +77,7 @@ namespace AnimalsOfCostaRica.Tests
                 phone.Do("back");
                 phone.Do("back");
                 phone.Tap("\"Cancel\"");
-                var seen = Phones.Until(phone, "Download canceled!");
+                var seen = phone.Until("Download canceled!");
                 Assert.Contains("Download canceled!", seen);
                 Assert.DoesNotContain("\"Cancel\"", phone.Screen);
                 Assert.False((bool)Phones.Row(phone.Database(), "Package", "Package-1")["IsHiResInstalled"]);
@@ -102,7 +102,7 @@ namespace AnimalsOfCostaRica.Tests
             using (var phone = Phones.Start(root, Phones.NoAirTable, Phones.Birds))
             {
                 phone.Tap("Download Med Res");
-                var seen = Phones.Until(phone, "Download error!");
+                var seen = phone.Until("Download error!");
                 Assert.Contains("Download error!", seen);
                 Assert.False((bool)Phones.Row(phone.Database(), "Package", "Package-3")["IsMedResInstalled"]);
             }
@@ -110,7 +110,7 @@ namespace AnimalsOfCostaRica.Tests
             Phones.Edit(root, database => Phones.Row(database, "File", "File-2")["Url"] = server.Address + "/files/aocr_birds_medres.zip");
             using (var phone = Phones.Start(root, Phones.NoAirTable, Phones.Birds))
             {
-                var seen = Phones.Until(phone, "Package download finished!");
+                var seen = phone.Until("Package download finished!");
                 Assert.Contains("Attempting to resume last download...", seen);
                 Assert.Contains("Package download finished!", seen);
                 var database = phone.Database();
@@ -135,7 +135,7 @@ namespace AnimalsOfCostaRica.Tests
             using var phone = Phones.Start(root, Phones.NoAirTable, Phones.Birds);
             phone.Tap("Download Med Res");
 
-            Assert.Contains("Package download finished!", Phones.Until(phone, "Package download finished!"));
+            Assert.Contains("Package download finished!", phone.Until("Package download finished!"));
             Assert.True((bool)Phones.Row(phone.Database(), "File", "File-2")["IsInstalled"]);
             Assert.True((bool)Phones.Row(phone.Database(), "Package", "Package-3")["IsMedResInstalled"]);
         }

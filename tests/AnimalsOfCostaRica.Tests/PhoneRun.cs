@@ -65,12 +65,16 @@ namespace AnimalsOfCostaRica.Tests
         public string Type(string text, string value) => Do($"type {Number(text)} {value}");
 
         /// <summary>Redraws until the screen contains the text (or the time is up).</summary>
-        public bool WaitFor(string text, int seconds = 20)
+        public bool WaitFor(string text, int seconds = 20) => Until(text, seconds).Contains(text);
+
+        /// <summary>The screens drawn until one shows the text (or the time is up), joined.</summary>
+        public string Until(string text, int seconds = 20)
         {
+            var seen = Screen;
             var end = DateTime.UtcNow.AddSeconds(seconds);
-            while (!Screen.Contains(text) && DateTime.UtcNow < end)
-                Do("wait");
-            return Screen.Contains(text);
+            while (!seen.Contains(text) && DateTime.UtcNow < end)
+                seen += Do("wait");
+            return seen;
         }
 
         public int Number(string text)

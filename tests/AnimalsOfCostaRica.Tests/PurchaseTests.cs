@@ -60,16 +60,6 @@ namespace AnimalsOfCostaRica.Tests
             finally { Environment.SetEnvironmentVariable(CrossInAppBilling.TestPurchasesVariable, null); }
         }
 
-        /// <summary>The screens drawn until one shows the text (or the time is up), joined.</summary>
-        public static string Until(PhoneRun phone, string text, int seconds = 20)
-        {
-            var seen = phone.Screen;
-            var end = DateTime.UtcNow.AddSeconds(seconds);
-            while (!seen.Contains(text) && DateTime.UtcNow < end)
-                seen += phone.Do("wait");
-            return seen;
-        }
-
         public static bool Owned(PhoneRun phone, string package) => (bool)Row(phone.Database(), "Package", package)["IsOwned"];
     }
 
