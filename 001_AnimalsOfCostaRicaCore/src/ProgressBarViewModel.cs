@@ -19,8 +19,7 @@ namespace AnimalsOfCostaRica.Core
             set
             {
                 progress = value;
-                // Any assignment to Progress marks a download as running. Nothing in this class
-                // sets IsDownloading back to false.
+                // Any assignment to Progress marks a download as running.
                 IsDownloading = true;
                 FireProgressChanged();
             }
@@ -32,6 +31,13 @@ namespace AnimalsOfCostaRica.Core
         #endregion
         #endregion
         #region Methods
+        // Called by PropertyChanged.Fody when IsDownloading changes: the end of a download is a progress event too.
+        private void OnIsDownloadingChanged()
+        {
+            if (!IsDownloading)
+                FireProgressChanged();
+        }
+
         private void FireProgressChanged()
         {
             // Fires on every set, even when the value is unchanged. It does nothing when there are

@@ -36,26 +36,16 @@ namespace AnimalsOfCostaRica.Tests
         }
 
         [Fact]
-        public void ChoosingFrenchInSettingsShowsTheFrenchNamesInTheLists()
+        public void ChoosingFrenchInSettingsShowsTheFrenchNamesAndTheLatinNameWhereOneIsBlank()
         {
             using var phone = new PhoneRun(airTable: NoServer);
             OpenSettings(phone);
             Assert.EndsWith("| French", ChooseFrench(phone).Split('\n').First(l => l.Contains("Primary Language for Names")).Trim());
             phone.Do("back");
 
-            Assert.Contains("Rainette aux yeux rouges | Agalychnis callidryas", OpenHylidae(phone));
-        }
-
-        [Fact]
-        public void ANameBlankInTheChosenLanguageShowsTheLatinName()
-        {
-            using var phone = new PhoneRun(airTable: NoServer);
-            OpenSettings(phone);
-            ChooseFrench(phone);
-            phone.Do("back");
-
             var species = OpenHylidae(phone);
 
+            Assert.Contains("Rainette aux yeux rouges | Agalychnis callidryas", species);
             Assert.Contains("| Rainette sablier | Dendropsophus ebraccatus", species);
             Assert.Contains("| Smilisca phaeota | Smilisca phaeota", species);
         }
@@ -93,7 +83,7 @@ namespace AnimalsOfCostaRica.Tests
         }
 
         [Fact]
-        public void TheSdCardOptionNeedsACardAndThenTheUpdateDownloadsToIt()
+        public void TheSdCardOptionNeedsACardAndThenTheUpdateDownloadsToItAndEnds()
         {
             // The newer database's files are on this server; the first start downloads it.
             using var server = new AirTableServer(8072);
@@ -115,6 +105,9 @@ namespace AnimalsOfCostaRica.Tests
             phone.Tap("button \"Update\"");
 
             Assert.True(phone.WaitFor("Thumbnail download finished!"));
+            // The open page shows the end of the update.
+            Assert.True(phone.WaitFor("No Update"));
+            Assert.EndsWith("button \"No Update\" (disabled)", ControlAfter(phone.Screen, "Update Content"));
             var thumbs = Directory.GetFiles(root, "thumb_Photo_86.jpg", SearchOption.AllDirectories);
             Assert.Single(thumbs);
             Assert.Contains(Path.DirectorySeparatorChar + "sdcard" + Path.DirectorySeparatorChar, thumbs[0]);
