@@ -1,8 +1,5 @@
 // Stand-in for Plugin.InAppBilling (2.x): the store answers "unpaid". It connects and lists the requested products,
-// never makes a purchase, and has no purchases unless a test sets CrossInAppBilling.TestPurchases. Tests run the app in
-// a child process, so there TestPurchases starts with the product ids that the test put in the environment variable
-// TestPurchasesVariable (comma-separated); only this test hook reads it.
-using System;
+// never makes a purchase, and has no purchases unless a test's own code adds them to CrossInAppBilling.TestPurchases.
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -14,12 +11,8 @@ namespace Plugin.InAppBilling
     {
         public static InAppBillingImplementation Current { get; } = new InAppBillingImplementation();
 
-        public const string TestPurchasesVariable = "INAPPBILLING_TEST_PURCHASES";
-
         /// <summary>Only tests set this: the purchases GetPurchasesAsync answers. Empty otherwise.</summary>
-        public static List<InAppBillingPurchase> TestPurchases { get; } = (Environment.GetEnvironmentVariable(TestPurchasesVariable) ?? "")
-            .Split(',', StringSplitOptions.RemoveEmptyEntries)
-            .Select(id => new InAppBillingPurchase { ProductId = id, State = PurchaseState.Purchased }).ToList();
+        public static List<InAppBillingPurchase> TestPurchases { get; } = new List<InAppBillingPurchase>();
     }
 
     public class InAppBillingImplementation

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -69,8 +70,13 @@ namespace AnimalsOfCostaRica.Tests
                 Assert.DoesNotContain(macaw, seen);
             }
 
+            var file = Directory.GetFiles(root, "default.realm", SearchOption.AllDirectories).Single();
+            var written = File.GetLastWriteTimeUtc(file);
+
             using (var phone = Start(root))
             {
+                // The installed database is kept, not installed again.
+                Assert.Equal(written, File.GetLastWriteTimeUtc(file));
                 var favourites = phone.Tap("tab Favourites");
                 Assert.Contains(frog, favourites);
                 Assert.DoesNotContain(macaw, favourites);

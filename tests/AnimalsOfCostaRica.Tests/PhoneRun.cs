@@ -27,10 +27,16 @@ namespace AnimalsOfCostaRica.Tests
         public string Root { get; }
         public string Screen { get; private set; } = "";
 
-        public PhoneRun(string root = null, string airTable = null, params string[] options)
+        public PhoneRun(string root = null, string airTable = null, params string[] options) : this("Example.dll", root, airTable, options) { }
+
+        /// <summary>Starts the app through the tests' own start, with the store holding these purchases (comma-separated product ids).</summary>
+        public static PhoneRun WithPurchases(string purchases, string root, string airTable, params string[] options) =>
+            new PhoneRun($"TestStart.dll\" \"{purchases}", root, airTable, options);
+
+        PhoneRun(string program, string root, string airTable, string[] options)
         {
             Root = root ?? NewRoot();
-            var args = $"\"{Path.Combine(AppContext.BaseDirectory, "Example.dll")}\" --data \"{Root}\" "
+            var args = $"\"{Path.Combine(AppContext.BaseDirectory, program)}\" --data \"{Root}\" "
                 // No run reaches the real AirTable host: by default the app asks this machine.
                 + $"--airtable {airTable ?? "http://127.0.0.1:8071"} " + string.Join(" ", options);
             _process = Process.Start(new ProcessStartInfo("dotnet", args)

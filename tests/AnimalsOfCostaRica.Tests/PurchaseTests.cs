@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using Newtonsoft.Json.Linq;
-using Plugin.InAppBilling;
 using Xunit;
 
 namespace AnimalsOfCostaRica.Tests
@@ -53,12 +52,8 @@ namespace AnimalsOfCostaRica.Tests
         }
 
         /// <summary>Starts the app while the store holds purchases of these products (the billing stand-in's test hook).</summary>
-        public static PhoneRun Start(string root, string airTable, string purchases, params string[] options)
-        {
-            Environment.SetEnvironmentVariable(CrossInAppBilling.TestPurchasesVariable, purchases);
-            try { return new PhoneRun(root, airTable, options); }
-            finally { Environment.SetEnvironmentVariable(CrossInAppBilling.TestPurchasesVariable, null); }
-        }
+        public static PhoneRun Start(string root, string airTable, string purchases, params string[] options) =>
+            PhoneRun.WithPurchases(purchases, root, airTable, options);
 
         public static bool Owned(PhoneRun phone, string package) => (bool)Row(phone.Database(), "Package", package)["IsOwned"];
     }
@@ -88,6 +83,7 @@ namespace AnimalsOfCostaRica.Tests
             Assert.Contains("There is no internet connection", phone.Screen);
             Assert.DoesNotContain("EUR 4.99", phone.Screen);
 
+            phone.Do("ok");
             phone.Do("back");
             phone.Do("network on");
             phone.Tap("Restore Purchases");
@@ -124,20 +120,7 @@ namespace AnimalsOfCostaRica.Tests
         }
 
         [Fact]
-        public void TheCompletePackageOwnsEveryReleasedPackage()
-        {
-            using var phone = Phones.Start(Phones.Installed(), Phones.NoAirTable, Phones.Complete, "--no-network");
-            phone.Do("network on");
-            phone.Tap("OpenMainPage");
-            phone.Tap("Restore Purchases");
-
-            Assert.True(phone.WaitFor("| Mammals |"));
-            Assert.All(new[] { "Free Demo", "Complete Package", "Birds" }, title => Assert.Contains($"| {title} |", phone.Screen));
-            Assert.All(new[] { "Package-1", "Package-2", "Package-3", "Package-4" }, p => Assert.True(Phones.Owned(phone, p)));
-        }
-
-        [Fact]
-        public void RestoreShowsEachPackagesInstallStatus()
+        public void TheCompletePackageOwnsEveryReleasedPackageAndRestoreShowsEachInstallStatus()
         {
             var root = Phones.Installed(database =>
             {
@@ -150,6 +133,8 @@ namespace AnimalsOfCostaRica.Tests
             phone.Tap("Restore Purchases");
 
             Assert.True(phone.WaitFor("| Mammals |"));
+            Assert.All(new[] { "Package-1", "Package-2", "Package-3", "Package-4" }, p => Assert.True(Phones.Owned(phone, p)));
+            Assert.Contains("| Free Demo |", phone.Screen);
             Assert.Contains("| Birds | Installed 1/1 (Med Res)", phone.Screen);
             Assert.Contains("| Complete Package | Partially Installed 1/3 (Med Res)", phone.Screen);
             Assert.Contains("| Mammals | Not Installed", phone.Screen);
