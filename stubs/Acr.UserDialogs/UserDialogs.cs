@@ -1,4 +1,5 @@
-// Stand-in for Acr.UserDialogs: toasts, loading indicators and alerts are shown as lines on the stand-in phone's screen.
+// Stand-in for Acr.UserDialogs: toasts and loading indicators are shown as lines on the stand-in phone's screen; an
+// alert is a dialog there, and its task completes when the user answers it.
 using System;
 using System.Threading;
 using System.Threading.Tasks;
@@ -43,8 +44,9 @@ namespace Acr.UserDialogs
 
         public Task AlertAsync(string message, string title = null, string okText = null, CancellationToken? cancelToken = null)
         {
-            Phone.Show("Alert: " + (string.IsNullOrEmpty(title) ? "" : title + ": ") + message + " [" + (okText ?? "OK") + "]");
-            return Task.CompletedTask;
+            var alert = new Xamarin.Forms.Internals.AlertArguments(title, message, null, okText ?? "OK");
+            Screen.ShowAlert(alert);
+            return alert.Result.Task;
         }
 
         class Shown : IProgressDialog

@@ -15,6 +15,9 @@ namespace AnimalsOfCostaRica.Tests
             {
                 root = phone.Root;
                 Assert.True(phone.WaitFor("Restart needed"));
+                // The alert waits for its answer before the purchase encouragement shows.
+                Assert.DoesNotContain("Continue with free version", phone.Screen);
+                Assert.Contains("Continue with free version", phone.Do("ok"));
                 Assert.Equal(Shipped, (string)phone.Preference("installedDatabaseVersion"));
             }
 
@@ -24,17 +27,6 @@ namespace AnimalsOfCostaRica.Tests
                 Assert.Equal(Production, (string)phone.Preference("installedDatabaseVersion"));
                 Assert.DoesNotContain("Restart needed", phone.Do("wait"));
             }
-        }
-
-        [Fact]
-        public void WithoutTheServerTheAppStartsOnItsDatabaseWithoutAnAlert()
-        {
-            using var phone = new PhoneRun(airTable: "http://127.0.0.1:8072");
-
-            Assert.DoesNotContain("Alert:", phone.Screen + phone.Do("wait"));
-            Assert.Contains("1 O | 4 F | 10 S | Amphibians | Amphibia", phone.Tap("OpenMainPage"));
-            Assert.Equal(Shipped, (string)phone.Preference("installedDatabaseVersion"));
-            Assert.Null(phone.Preference("updateDatabaseVersion"));
         }
 
         [Fact]

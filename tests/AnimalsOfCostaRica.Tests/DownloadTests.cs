@@ -74,7 +74,7 @@ namespace AnimalsOfCostaRica.Tests
                 phone.Tap("| Birds |");
                 Assert.Contains("Download in progress", phone.Screen);
 
-                phone.Do("back");
+                phone.Do("ok");
                 phone.Do("back");
                 phone.Tap("\"Cancel\"");
                 var seen = phone.Until("Download canceled!");

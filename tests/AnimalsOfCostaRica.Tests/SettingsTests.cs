@@ -73,7 +73,10 @@ namespace AnimalsOfCostaRica.Tests
             using var server = new AirTableServer(8072);
             using var phone = new PhoneRun(airTable: server.Address);
             Assert.True(phone.WaitFor("Restart needed"));
+            phone.Do("ok");
             phone.Tap("Continue with free version");
+            // The home screen appears again and repeats the alert.
+            phone.Do("ok");
             OpenSettings(phone);
 
             var screen = phone.Tap("button \"Update\"");

@@ -215,7 +215,7 @@ namespace StandIn
 
         // ---- dialogs (called on the main thread) ----
 
-        internal static void ShowAlert(AlertArguments args)
+        public static void ShowAlert(AlertArguments args)
         {
             var dialog = new Dialog { Title = args.Title, Message = args.Message, Cancel = () => args.SetResult(false) };
             if (args.Accept != null) dialog.Buttons.Add((args.Accept, () => args.SetResult(true)));
