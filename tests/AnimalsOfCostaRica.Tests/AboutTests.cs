@@ -12,12 +12,14 @@ namespace AnimalsOfCostaRica.Tests
             Assert.Contains("Animals of Costa Rica - v1.1.8", about);
             Assert.Contains("Database - v2020-05-27.r36", about);
             Assert.Contains("button \"Main\" (disabled)", about);
-            Assert.Contains("Opened: https://fieldguide.example/\n", phone.Tap("Please also visit our website"));
+            Assert.Contains("Opened: https://fieldguide.example/\n", phone.Tap("link \"https://fieldguide.example/\""));
 
             var authors = phone.Tap("button \"Authors\"");
             Assert.Contains("Anton Moser", authors);
             Assert.Contains("button \"Authors\" (disabled)", authors);
-            Assert.Contains("Opened: http://www.iagcovi.edu.gt/tortugario/team.htm\n", phone.Tap("Born 1944 in Klagenfurt"));
+            // Each address of a text opens on its own tap.
+            Assert.Contains("Opened: mailto:anton.moser@mail.example\n", phone.Tap("link \"anton.moser@mail.example\""));
+            Assert.Contains("Opened: https://anton.moser.example/\n", phone.Tap("link \"https://anton.moser.example\""));
             Assert.Contains("Tomás Vega", phone.Tap("button \"CoAuthors\""));
             var collaborators = phone.Tap("button \"Collaborators\"");
             Assert.Contains("<angel_solis>\nAngel Solis", collaborators);

@@ -153,6 +153,14 @@ namespace StandIn
                 case View slider when slider.GetType().GetProperty("ImagePaths")?.GetValue(slider) is IList<string> paths:
                     Slider(slider, paths, indent);
                     return;
+                case Label l when l.FormattedText?.Spans.Any(s => s.GestureRecognizers.Count > 0) == true:
+                    // The text, then each span that takes a tap as its own line.
+                    if (texts != null) texts.Add(TextOf(l));
+                    else Add(indent, TextOf(l));
+                    foreach (var span in l.FormattedText.Spans)
+                        if (span.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault() is TapGestureRecognizer tap)
+                            Add(indent + 1, "link \"" + Clean(span.Text) + "\"", new Target { Text = Clean(span.Text) ?? "", Tap = () => tap.SendTapped(l) });
+                    return;
             }
 
             var gesture = ve.InputTransparent ? null
