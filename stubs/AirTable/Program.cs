@@ -19,16 +19,14 @@ namespace AirTable
         static string _address;
         static string _data;
 
-        // Usage: AirTable [port] [dataFolder]   (also --port N --data DIR); default port 8071, data folder ./data beside the program.
+        // Usage: AirTable [port] [dataFolder]; default port 8071, data folder ./data beside the program.
         public static async Task Main(string[] args)
         {
             int port = 8071;
             _data = Path.Combine(AppContext.BaseDirectory, "data");
             for (int i = 0; i < args.Length; i++)
             {
-                if (args[i] == "--port") port = int.Parse(args[++i]);
-                else if (args[i] == "--data") _data = args[++i];
-                else if (int.TryParse(args[i], out var p)) port = p;
+                if (int.TryParse(args[i], out var p)) port = p;
                 else _data = args[i];
             }
             _data = Path.GetFullPath(_data);
@@ -143,7 +141,7 @@ namespace AirTable
             return value.DeepClone();
         }
 
-        // The app's formulas: (OR(FIND("X", Field) > 0, ...)) or AND(...); FIND is case-sensitive, a list field is read as "a, b".
+        // The app's formula: (OR(FIND("X", Field) > 0, ...)); FIND is case-sensitive, a list field is read as "a, b".
         static bool Matches(string formula, JsonObject fields)
         {
             if (string.IsNullOrWhiteSpace(formula))
@@ -153,7 +151,7 @@ namespace AirTable
                 .ToList();
             if (tests.Count == 0)
                 return true;
-            return formula.TrimStart('(', ' ').StartsWith("AND(") ? tests.All(t => t) : tests.Any(t => t);
+            return tests.Any(t => t);
         }
 
         static string Text(JsonNode node)

@@ -36,7 +36,6 @@ namespace Android.Runtime
     public sealed class PreserveAttribute : Attribute
     {
         public bool AllMembers;
-        public bool Conditional;
     }
 
     [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.ReturnValue)]
@@ -246,13 +245,6 @@ namespace Android.App
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class ApplicationAttribute : Attribute
     {
-        public string Label;
-        public string Icon;
-        public string RoundIcon;
-        public string Theme;
-        public bool AllowBackup;
-        public bool Debuggable;
-        public bool LargeHeap;
     }
 
     [AttributeUsage(AttributeTargets.Class)]
@@ -263,9 +255,6 @@ namespace Android.App
         public string RoundIcon;
         public string Theme;
         public bool MainLauncher;
-        public bool NoHistory;
-        public bool Exported;
-        public string Name;
         public LaunchMode LaunchMode;
         public ConfigChanges ConfigurationChanges;
         public ScreenOrientation ScreenOrientation;
