@@ -30,7 +30,7 @@ namespace Java.IO
 
 namespace Android.Runtime
 {
-    public enum JniHandleOwnership { DoNotTransfer = 0, TransferLocalRef = 1, TransferGlobalRef = 2 }
+    public enum JniHandleOwnership { DoNotTransfer = 0 }
 
     [AttributeUsage(AttributeTargets.All)]
     public sealed class PreserveAttribute : Attribute
@@ -51,7 +51,7 @@ namespace Android.OS
 {
     public class Bundle : Java.Lang.Object { }
 
-    public enum BuildVersionCodes { JellyBean = 16, JellyBeanMr1 = 17, Lollipop = 21, M = 23, N = 24, O = 26, P = 28 }
+    public enum BuildVersionCodes { O = 26, P = 28 }
 
     public static class Build
     {
@@ -109,10 +109,10 @@ namespace Android.Provider
 
 namespace Android.Content.PM
 {
-    public enum ScreenOrientation { Unspecified = -1, Landscape = 0, Portrait = 1, Sensor = 4 }
+    public enum ScreenOrientation { Portrait = 1, Sensor = 4 }
 
     [Flags]
-    public enum ConfigChanges { Orientation = 128, ScreenSize = 1024, UiMode = 512, ScreenLayout = 256, SmallestScreenSize = 2048, Locale = 4, Keyboard = 16, KeyboardHidden = 32 }
+    public enum ConfigChanges { Orientation = 128, ScreenSize = 1024 }
 
     [Flags]
     public enum PackageInfoFlags { None = 0 }
@@ -162,7 +162,7 @@ namespace Android.Content.Res
 namespace Android.Content
 {
     [Flags]
-    public enum ActivityFlags { NoAnimation = 65536, NewTask = 268435456, SingleTop = 536870912, ClearTop = 67108864 }
+    public enum ActivityFlags { NoAnimation = 65536, NewTask = 268435456, SingleTop = 536870912 }
 
     public class Intent : Java.Lang.Object
     {
@@ -257,10 +257,9 @@ namespace Android.App
         public bool MainLauncher;
         public LaunchMode LaunchMode;
         public ConfigChanges ConfigurationChanges;
-        public ScreenOrientation ScreenOrientation;
     }
 
-    public enum LaunchMode { Multiple = 0, SingleTop = 1, SingleTask = 2, SingleInstance = 3 }
+    public enum LaunchMode { SingleTop = 1 }
 
     public enum Result { Canceled = 0, Ok = -1, FirstUser = 1 }
 
@@ -314,12 +313,12 @@ namespace Android.App
     }
 
     [Flags]
-    public enum NotificationDefaults { Sound = 1, Vibrate = 2, Lights = 4, All = -1 }
+    public enum NotificationDefaults { Sound = 1, Vibrate = 2 }
 
     [Flags]
     public enum NotificationFlags { AutoCancel = 16 }
 
-    public enum NotificationImportance { None = 0, Min = 1, Low = 2, Default = 3, High = 4, Max = 5 }
+    public enum NotificationImportance { High = 4 }
 
     public class Notification : Java.Lang.Object
     {
@@ -348,7 +347,7 @@ namespace Android.App
     }
 
     [Flags]
-    public enum PendingIntentFlags { UpdateCurrent = 134217728, Immutable = 67108864 }
+    public enum PendingIntentFlags { UpdateCurrent = 134217728 }
 
     public class PendingIntent : Java.Lang.Object
     {

@@ -80,7 +80,7 @@ namespace Android.Graphics.Drawables
         public Color Color { get; set; }
     }
 
-    public enum ShapeType { Rectangle = 0, Oval = 1, Line = 2, Ring = 3 }
+    public enum ShapeType { Rectangle = 0, Oval = 1 }
 
     public class GradientDrawable : Drawable
     {
@@ -96,7 +96,7 @@ namespace Android.Graphics.Drawables
         public Paint Paint { get; } = new Paint();
     }
 
-    public enum ClipDrawableOrientation { Horizontal = 1, Vertical = 2 }
+    public enum ClipDrawableOrientation { Horizontal = 1 }
 
     public class ClipDrawable : Drawable
     {
@@ -107,11 +107,11 @@ namespace Android.Graphics.Drawables
 namespace Android.Views
 {
     [Flags]
-    public enum GravityFlags { NoGravity = 0, Left = 3, Right = 5, Top = 48, Bottom = 80, Center = 17, CenterVertical = 16, CenterHorizontal = 1 }
+    public enum GravityFlags { Left = 3 }
 
-    public enum ViewStates { Visible = 0, Invisible = 4, Gone = 8 }
+    public enum ViewStates { Visible = 0, Gone = 8 }
 
-    public enum MotionEventActions { Down = 0, Up = 1, Move = 2, Cancel = 3, PointerDown = 5, PointerUp = 6 }
+    public enum MotionEventActions { Down = 0, Up = 1, Move = 2, PointerUp = 6 }
 
     public class MotionEvent : Java.Lang.Object
     {
