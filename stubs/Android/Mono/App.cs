@@ -261,8 +261,6 @@ namespace Android.App
 
     public enum LaunchMode { SingleTop = 1 }
 
-    public enum Result { Canceled = 0, Ok = -1, FirstUser = 1 }
-
     public class Application : ContextWrapper
     {
         internal static Application Current;
@@ -293,8 +291,6 @@ namespace Android.App
         protected internal virtual void OnPause() { }
         protected internal virtual void OnStop() { }
         protected internal virtual void OnDestroy() { }
-        protected virtual void OnActivityResult(int requestCode, Result resultCode, Intent data) { }
-        public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Android.Content.PM.Permission[] grantResults) { }
         public virtual void OnBackPressed() => Finish();
 
         public virtual void Finish() => StandIn.Phone.FinishActivity(this);
@@ -353,9 +349,4 @@ namespace Android.App
     {
         public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent();
     }
-}
-
-namespace Android.Content.PM
-{
-    public enum Permission { Denied = -1, Granted = 0 }
 }
