@@ -38,9 +38,6 @@ namespace Android.Runtime
         public bool AllMembers;
     }
 
-    [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.ReturnValue)]
-    public sealed class GeneratedEnumAttribute : Attribute { }
-
     public static class ResourceIdManager
     {
         public static void UpdateIdValues() { }
@@ -83,7 +80,6 @@ namespace Android.OS
             path == root || path.StartsWith(root.TrimEnd('/') + "/", StringComparison.Ordinal);
         public long BlockSizeLong => 4096;
         public long AvailableBlocksLong => _available / BlockSizeLong;
-        public long AvailableBytes => _available;
     }
 }
 
@@ -197,7 +193,6 @@ namespace Android.Content
         public virtual ApplicationInfo ApplicationInfo => new ApplicationInfo { PackageName = PackageName };
         public virtual AssetManager Assets => SharedAssets;
         public virtual Resources Resources => SharedResources;
-        public virtual Java.IO.File FilesDir => new Java.IO.File(StandIn.Phone.DataDir);
 
         /// <summary>The primary external files dir, then the SD card's while one is in.</summary>
         public virtual Java.IO.File[] GetExternalFilesDirs(string type)

@@ -30,7 +30,6 @@ namespace Android.Graphics
         public static Color White => new Color(unchecked((int)0xFFFFFFFF));
         public static Color Green => new Color(unchecked((int)0xFF00FF00));
         public static Color Transparent => new Color(0);
-        public int ToArgb() => _argb;
         public static implicit operator int(Color color) => color._argb;
     }
 
@@ -247,7 +246,6 @@ namespace Android.Widget
     public class LinearLayout : ViewGroup
     {
         public LinearLayout(Context context) : base(context) { }
-        public LinearLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
         public new class LayoutParams : MarginLayoutParams
         {
@@ -258,7 +256,6 @@ namespace Android.Widget
     public class RelativeLayout : ViewGroup
     {
         public RelativeLayout(Context context) : base(context) { }
-        public RelativeLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 
     public class TextView : View

@@ -28,9 +28,6 @@ namespace StandIn
         /// <summary>The application that LoadApplication made current, until Stop.</summary>
         public static Application App => _app;
 
-        /// <summary>The platform's modal stack (Application.NavigationProxy hands modal pushes to it).</summary>
-        public static IReadOnlyList<Page> ModalStack => _navigation?.Modals ?? new List<Page>();
-
         /// <summary>Called by Xamarin.Forms.Forms.Init(activity, bundle).</summary>
         public static void Init(object activity)
         {
@@ -146,13 +143,6 @@ namespace StandIn
                 page.IsPlatformEnabled = true;
             }
             foreach (var page in added) page.SendAppearing();
-        }
-
-        /// <summary>Back on the activity: the top modal page, else the main page, may handle it.</summary>
-        public static bool SendBackButtonPressed()
-        {
-            var root = _navigation?.Modals.LastOrDefault() ?? _app?.MainPage;
-            return root != null && root.SendBackButtonPressed();
         }
 
         /// <summary>The platform's part of navigation (as Platform on Android): the modal stack.</summary>
