@@ -3,7 +3,7 @@ using System.ComponentModel;
 
 namespace Plugin.DownloadManager.Abstractions
 {
-    public enum DownloadFileStatus { INITIALIZED, PENDING, RUNNING, PAUSED, COMPLETED, FAILED, CANCELED }
+    public enum DownloadFileStatus { INITIALIZED, PENDING, RUNNING, COMPLETED, FAILED, CANCELED }
 
     public interface IDownloadFile : INotifyPropertyChanged
     {

@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 
 namespace Plugin.InAppBilling.Abstractions
 {
-    public enum ItemType { InAppPurchase, Subscription }
+    public enum ItemType { InAppPurchase }
 
     public enum PurchaseState { Purchased, Canceled }
 
