@@ -1,4 +1,4 @@
-// Stand-in for FFImageLoading's ImageService, TaskParameter and ITransformation: a load names its image; preloading completes at once.
+// Stand-in for FFImageLoading's ImageService, TaskParameter and ITransformation: a load keeps nothing; preloading completes at once.
 using System.Threading.Tasks;
 using FFImageLoading.Work;
 
@@ -13,12 +13,7 @@ namespace FFImageLoading.Work
     {
         public TaskParameter(string path, bool isCompiledResource)
         {
-            Path = path;
-            IsCompiledResource = isCompiledResource;
         }
-
-        public string Path { get; }
-        public bool IsCompiledResource { get; }
     }
 }
 

@@ -10,8 +10,6 @@ namespace Plugin.InAppBilling.Abstractions
     public class InAppBillingProduct
     {
         public string ProductId { get; set; }
-        public string Name { get; set; }
-        public string Description { get; set; }
         public string LocalizedPrice { get; set; }
     }
 

@@ -34,7 +34,7 @@ namespace Plugin.InAppBilling
         {
             var products = productIds.Select(id => new InAppBillingProduct
             {
-                ProductId = id, Name = id, Description = id, LocalizedPrice = Price
+                ProductId = id, LocalizedPrice = Price
             }).ToList();
             return Task.FromResult<IEnumerable<InAppBillingProduct>>(products);
         }

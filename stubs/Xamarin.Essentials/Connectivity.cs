@@ -13,12 +13,7 @@ namespace Xamarin.Essentials
     {
         public ConnectivityChangedEventArgs(NetworkAccess access, IEnumerable<ConnectionProfile> connectionProfiles)
         {
-            NetworkAccess = access;
-            ConnectionProfiles = connectionProfiles;
         }
-
-        public NetworkAccess NetworkAccess { get; }
-        public IEnumerable<ConnectionProfile> ConnectionProfiles { get; }
     }
 
     public static class Connectivity

@@ -12,13 +12,8 @@ namespace Xamarin.Forms
 {
     public static class Forms
     {
-        public static AContext Context { get; private set; }
-        public static bool IsInitialized { get; private set; }
-
         public static void Init(AContext activity, ABundle bundle)
         {
-            Context = activity;
-            IsInitialized = true;
             StandIn.FormsPlatform.Init(activity);
         }
 

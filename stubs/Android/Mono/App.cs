@@ -122,14 +122,13 @@ namespace Android.Content.PM
 
     public class PackageInfo : Java.Lang.Object
     {
-        public string PackageName;
         public string VersionName;
     }
 
     public class PackageManager : Java.Lang.Object
     {
         public PackageInfo GetPackageInfo(string packageName, PackageInfoFlags flags) =>
-            new PackageInfo { PackageName = packageName, VersionName = StandIn.Phone.VersionName };
+            new PackageInfo { VersionName = StandIn.Phone.VersionName };
     }
 }
 
@@ -162,15 +161,12 @@ namespace Android.Content
 
     public class Intent : Java.Lang.Object
     {
-        public Intent(string action) { Action = action; }
+        public Intent(string action) { }
         public Intent(Context packageContext, Type type) { Component = type; }
-        public string Action { get; }
         public Type Component { get; }
-        public ActivityFlags Flags { get; private set; }
-        public Android.Net.Uri Data { get; private set; }
-        public Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
-        public Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }
-        public Intent SetData(Android.Net.Uri data) { Data = data; return this; }
+        public Intent AddFlags(ActivityFlags flags) => this;
+        public Intent SetFlags(ActivityFlags flags) => this;
+        public Intent SetData(Android.Net.Uri data) => this;
     }
 
     /// <summary>The app's context: one app runs on the stand-in phone.</summary>
@@ -278,7 +274,6 @@ namespace Android.App
         public Application Application => Application.Current;
         public bool IsFinishing { get; internal set; }
         public Android.Content.PM.ScreenOrientation RequestedOrientation { get; set; }
-        public Intent Intent { get; internal set; }
 
         protected internal virtual void OnCreate(Bundle savedInstanceState) { }
         protected internal virtual void OnStart() { }
@@ -295,10 +290,8 @@ namespace Android.App
 
     public class NotificationChannel : Java.Lang.Object
     {
-        public NotificationChannel(string id, string name, NotificationImportance importance) { Id = id; Name = name; Importance = importance; }
+        public NotificationChannel(string id, string name, NotificationImportance importance) { Id = id; }
         public string Id { get; }
-        public string Name { get; }
-        public NotificationImportance Importance { get; }
         public int LightColor { get; set; }
         public void EnableVibration(bool vibration) { }
     }

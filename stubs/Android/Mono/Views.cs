@@ -75,8 +75,7 @@ namespace Android.Graphics.Drawables
 
     public class ColorDrawable : Drawable
     {
-        public ColorDrawable(Color color) { Color = color; }
-        public Color Color { get; set; }
+        public ColorDrawable(Color color) { }
     }
 
     public enum ShapeType { Rectangle = 0, Oval = 1 }
@@ -180,9 +179,7 @@ namespace Android.Views
         public class LayoutParams : Java.Lang.Object
         {
             public const int MatchParent = -1;
-            public LayoutParams(int width, int height) { Width = width; Height = height; }
-            public int Width { get; set; }
-            public int Height { get; set; }
+            public LayoutParams(int width, int height) { }
         }
 
         public class MarginLayoutParams : LayoutParams
@@ -196,8 +193,7 @@ namespace Android.Views
     /// <summary>Inflating gives an empty view: the phone has no layout files to read.</summary>
     public class LayoutInflater : Java.Lang.Object
     {
-        readonly Context _context;
-        public LayoutInflater(Context context) { _context = context; }
+        public LayoutInflater(Context context) { }
         public View Inflate(int resource, ViewGroup root) => Inflate(resource, root, root != null);
         public View Inflate(int resource, ViewGroup root, bool attachToRoot) => null;
     }

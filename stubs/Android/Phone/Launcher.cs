@@ -88,7 +88,6 @@ namespace StandIn
             var previous = CurrentActivity;
             previous?.OnPause();
             var activity = (Activity)Activator.CreateInstance(intent.Component);
-            activity.Intent = intent;
             Activities.Add(activity);
             Resume(activity, created: true);
         }
