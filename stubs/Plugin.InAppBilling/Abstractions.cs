@@ -3,15 +3,13 @@ using System.Threading.Tasks;
 
 namespace Plugin.InAppBilling.Abstractions
 {
-    public enum ItemType { InAppPurchase, Subscription }
+    public enum ItemType { InAppPurchase }
 
     public enum PurchaseState { Purchased, Canceled }
 
     public class InAppBillingProduct
     {
         public string ProductId { get; set; }
-        public string Name { get; set; }
-        public string Description { get; set; }
         public string LocalizedPrice { get; set; }
     }
 

@@ -30,17 +30,13 @@ namespace Java.IO
 
 namespace Android.Runtime
 {
-    public enum JniHandleOwnership { DoNotTransfer = 0, TransferLocalRef = 1, TransferGlobalRef = 2 }
+    public enum JniHandleOwnership { DoNotTransfer = 0 }
 
     [AttributeUsage(AttributeTargets.All)]
     public sealed class PreserveAttribute : Attribute
     {
         public bool AllMembers;
-        public bool Conditional;
     }
-
-    [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.ReturnValue)]
-    public sealed class GeneratedEnumAttribute : Attribute { }
 
     public static class ResourceIdManager
     {
@@ -52,7 +48,7 @@ namespace Android.OS
 {
     public class Bundle : Java.Lang.Object { }
 
-    public enum BuildVersionCodes { JellyBean = 16, JellyBeanMr1 = 17, Lollipop = 21, M = 23, N = 24, O = 26, P = 28 }
+    public enum BuildVersionCodes { O = 26, P = 28 }
 
     public static class Build
     {
@@ -84,7 +80,6 @@ namespace Android.OS
             path == root || path.StartsWith(root.TrimEnd('/') + "/", StringComparison.Ordinal);
         public long BlockSizeLong => 4096;
         public long AvailableBlocksLong => _available / BlockSizeLong;
-        public long AvailableBytes => _available;
     }
 }
 
@@ -110,10 +105,10 @@ namespace Android.Provider
 
 namespace Android.Content.PM
 {
-    public enum ScreenOrientation { Unspecified = -1, Landscape = 0, Portrait = 1, Sensor = 4 }
+    public enum ScreenOrientation { Portrait = 1, Sensor = 4 }
 
     [Flags]
-    public enum ConfigChanges { Orientation = 128, ScreenSize = 1024, UiMode = 512, ScreenLayout = 256, SmallestScreenSize = 2048, Locale = 4, Keyboard = 16, KeyboardHidden = 32 }
+    public enum ConfigChanges { Orientation = 128, ScreenSize = 1024 }
 
     [Flags]
     public enum PackageInfoFlags { None = 0 }
@@ -127,14 +122,13 @@ namespace Android.Content.PM
 
     public class PackageInfo : Java.Lang.Object
     {
-        public string PackageName;
         public string VersionName;
     }
 
     public class PackageManager : Java.Lang.Object
     {
         public PackageInfo GetPackageInfo(string packageName, PackageInfoFlags flags) =>
-            new PackageInfo { PackageName = packageName, VersionName = StandIn.Phone.VersionName };
+            new PackageInfo { VersionName = StandIn.Phone.VersionName };
     }
 }
 
@@ -163,19 +157,16 @@ namespace Android.Content.Res
 namespace Android.Content
 {
     [Flags]
-    public enum ActivityFlags { NoAnimation = 65536, NewTask = 268435456, SingleTop = 536870912, ClearTop = 67108864 }
+    public enum ActivityFlags { NoAnimation = 65536, NewTask = 268435456, SingleTop = 536870912 }
 
     public class Intent : Java.Lang.Object
     {
-        public Intent(string action) { Action = action; }
+        public Intent(string action) { }
         public Intent(Context packageContext, Type type) { Component = type; }
-        public string Action { get; }
         public Type Component { get; }
-        public ActivityFlags Flags { get; private set; }
-        public Android.Net.Uri Data { get; private set; }
-        public Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
-        public Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }
-        public Intent SetData(Android.Net.Uri data) { Data = data; return this; }
+        public Intent AddFlags(ActivityFlags flags) => this;
+        public Intent SetFlags(ActivityFlags flags) => this;
+        public Intent SetData(Android.Net.Uri data) => this;
     }
 
     /// <summary>The app's context: one app runs on the stand-in phone.</summary>
@@ -198,7 +189,6 @@ namespace Android.Content
         public virtual ApplicationInfo ApplicationInfo => new ApplicationInfo { PackageName = PackageName };
         public virtual AssetManager Assets => SharedAssets;
         public virtual Resources Resources => SharedResources;
-        public virtual Java.IO.File FilesDir => new Java.IO.File(StandIn.Phone.DataDir);
 
         /// <summary>The primary external files dir, then the SD card's while one is in.</summary>
         public virtual Java.IO.File[] GetExternalFilesDirs(string type)
@@ -246,13 +236,6 @@ namespace Android.App
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class ApplicationAttribute : Attribute
     {
-        public string Label;
-        public string Icon;
-        public string RoundIcon;
-        public string Theme;
-        public bool AllowBackup;
-        public bool Debuggable;
-        public bool LargeHeap;
     }
 
     [AttributeUsage(AttributeTargets.Class)]
@@ -263,17 +246,11 @@ namespace Android.App
         public string RoundIcon;
         public string Theme;
         public bool MainLauncher;
-        public bool NoHistory;
-        public bool Exported;
-        public string Name;
         public LaunchMode LaunchMode;
         public ConfigChanges ConfigurationChanges;
-        public ScreenOrientation ScreenOrientation;
     }
 
-    public enum LaunchMode { Multiple = 0, SingleTop = 1, SingleTask = 2, SingleInstance = 3 }
-
-    public enum Result { Canceled = 0, Ok = -1, FirstUser = 1 }
+    public enum LaunchMode { SingleTop = 1 }
 
     public class Application : ContextWrapper
     {
@@ -297,7 +274,6 @@ namespace Android.App
         public Application Application => Application.Current;
         public bool IsFinishing { get; internal set; }
         public Android.Content.PM.ScreenOrientation RequestedOrientation { get; set; }
-        public Intent Intent { get; internal set; }
 
         protected internal virtual void OnCreate(Bundle savedInstanceState) { }
         protected internal virtual void OnStart() { }
@@ -305,8 +281,6 @@ namespace Android.App
         protected internal virtual void OnPause() { }
         protected internal virtual void OnStop() { }
         protected internal virtual void OnDestroy() { }
-        protected virtual void OnActivityResult(int requestCode, Result resultCode, Intent data) { }
-        public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Android.Content.PM.Permission[] grantResults) { }
         public virtual void OnBackPressed() => Finish();
 
         public virtual void Finish() => StandIn.Phone.FinishActivity(this);
@@ -316,21 +290,19 @@ namespace Android.App
 
     public class NotificationChannel : Java.Lang.Object
     {
-        public NotificationChannel(string id, string name, NotificationImportance importance) { Id = id; Name = name; Importance = importance; }
+        public NotificationChannel(string id, string name, NotificationImportance importance) { Id = id; }
         public string Id { get; }
-        public string Name { get; }
-        public NotificationImportance Importance { get; }
         public int LightColor { get; set; }
         public void EnableVibration(bool vibration) { }
     }
 
     [Flags]
-    public enum NotificationDefaults { Sound = 1, Vibrate = 2, Lights = 4, All = -1 }
+    public enum NotificationDefaults { Sound = 1, Vibrate = 2 }
 
     [Flags]
     public enum NotificationFlags { AutoCancel = 16 }
 
-    public enum NotificationImportance { None = 0, Min = 1, Low = 2, Default = 3, High = 4, Max = 5 }
+    public enum NotificationImportance { High = 4 }
 
     public class Notification : Java.Lang.Object
     {
@@ -359,15 +331,10 @@ namespace Android.App
     }
 
     [Flags]
-    public enum PendingIntentFlags { UpdateCurrent = 134217728, Immutable = 67108864 }
+    public enum PendingIntentFlags { UpdateCurrent = 134217728 }
 
     public class PendingIntent : Java.Lang.Object
     {
         public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent();
     }
-}
-
-namespace Android.Content.PM
-{
-    public enum Permission { Denied = -1, Granted = 0 }
 }

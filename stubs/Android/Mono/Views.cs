@@ -30,7 +30,6 @@ namespace Android.Graphics
         public static Color White => new Color(unchecked((int)0xFFFFFFFF));
         public static Color Green => new Color(unchecked((int)0xFF00FF00));
         public static Color Transparent => new Color(0);
-        public int ToArgb() => _argb;
         public static implicit operator int(Color color) => color._argb;
     }
 
@@ -76,11 +75,10 @@ namespace Android.Graphics.Drawables
 
     public class ColorDrawable : Drawable
     {
-        public ColorDrawable(Color color) { Color = color; }
-        public Color Color { get; set; }
+        public ColorDrawable(Color color) { }
     }
 
-    public enum ShapeType { Rectangle = 0, Oval = 1, Line = 2, Ring = 3 }
+    public enum ShapeType { Rectangle = 0, Oval = 1 }
 
     public class GradientDrawable : Drawable
     {
@@ -96,7 +94,7 @@ namespace Android.Graphics.Drawables
         public Paint Paint { get; } = new Paint();
     }
 
-    public enum ClipDrawableOrientation { Horizontal = 1, Vertical = 2 }
+    public enum ClipDrawableOrientation { Horizontal = 1 }
 
     public class ClipDrawable : Drawable
     {
@@ -107,11 +105,11 @@ namespace Android.Graphics.Drawables
 namespace Android.Views
 {
     [Flags]
-    public enum GravityFlags { NoGravity = 0, Left = 3, Right = 5, Top = 48, Bottom = 80, Center = 17, CenterVertical = 16, CenterHorizontal = 1 }
+    public enum GravityFlags { Left = 3 }
 
-    public enum ViewStates { Visible = 0, Invisible = 4, Gone = 8 }
+    public enum ViewStates { Visible = 0, Gone = 8 }
 
-    public enum MotionEventActions { Down = 0, Up = 1, Move = 2, Cancel = 3, PointerDown = 5, PointerUp = 6 }
+    public enum MotionEventActions { Down = 0, Up = 1, Move = 2, PointerUp = 6 }
 
     public class MotionEvent : Java.Lang.Object
     {
@@ -181,9 +179,7 @@ namespace Android.Views
         public class LayoutParams : Java.Lang.Object
         {
             public const int MatchParent = -1;
-            public LayoutParams(int width, int height) { Width = width; Height = height; }
-            public int Width { get; set; }
-            public int Height { get; set; }
+            public LayoutParams(int width, int height) { }
         }
 
         public class MarginLayoutParams : LayoutParams
@@ -197,8 +193,7 @@ namespace Android.Views
     /// <summary>Inflating gives an empty view: the phone has no layout files to read.</summary>
     public class LayoutInflater : Java.Lang.Object
     {
-        readonly Context _context;
-        public LayoutInflater(Context context) { _context = context; }
+        public LayoutInflater(Context context) { }
         public View Inflate(int resource, ViewGroup root) => Inflate(resource, root, root != null);
         public View Inflate(int resource, ViewGroup root, bool attachToRoot) => null;
     }
@@ -247,7 +242,6 @@ namespace Android.Widget
     public class LinearLayout : ViewGroup
     {
         public LinearLayout(Context context) : base(context) { }
-        public LinearLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
         public new class LayoutParams : MarginLayoutParams
         {
@@ -258,7 +252,6 @@ namespace Android.Widget
     public class RelativeLayout : ViewGroup
     {
         public RelativeLayout(Context context) : base(context) { }
-        public RelativeLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 
     public class TextView : View
