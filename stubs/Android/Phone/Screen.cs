@@ -62,39 +62,8 @@ namespace StandIn
             WaitIdle();
         }
 
-        /// <summary>Ends the app so that another one can be started in this process.</summary>
-        public static void Stop()
-        {
-            MainThread.Invoke(() =>
-            {
-                while (PopupNavigation.Instance.PopupStack.Count > 0) PopupNavigation.Instance.PopAsync();
-                FormsPlatform.Stop();
-                lock (Gate)
-                {
-                    Dialogs.Clear();
-                    Messages.Clear();
-                    _messagesDrawn = 0;
-                }
-                _targets = new List<Target>();
-            });
-        }
-
         /// <summary>The screen as text (drawn now); its numbers are the ones Tap(int) and the commands use.</summary>
         public static string Text => Main(() => Draw(true).ToString());
-
-        public static bool WaitFor(string textContained, TimeSpan timeout) => WaitFor(text => text.Contains(textContained), timeout);
-
-        /// <summary>Redraws the screen until the condition holds (true) or the time is up (false).</summary>
-        public static bool WaitFor(Func<string, bool> condition, TimeSpan timeout)
-        {
-            var end = DateTime.UtcNow + timeout;
-            while (true)
-            {
-                if (condition(Text)) return true;
-                if (DateTime.UtcNow > end) return false;
-                Thread.Sleep(100);
-            }
-        }
 
         /// <summary>Waits until the main thread has been idle for IdleTime (at most IdleTimeout).</summary>
         public static void WaitIdle()
@@ -105,20 +74,6 @@ namespace StandIn
 
         /// <summary>Taps element [n] of the last drawn screen.</summary>
         public static void Tap(int n) => Input(() => TapTarget(Numbered(n)));
-
-        /// <summary>Taps the first tappable element whose text is visibleText, else the first that contains it.</summary>
-        public static void Tap(string visibleText) => Input(() =>
-        {
-            Draw();
-            TapTarget(Find(t => t.Tap != null, visibleText));
-        });
-
-        /// <summary>Types into the first entry or search box whose text or placeholder contains placeholderOrText.</summary>
-        public static void Type(string placeholderOrText, string value) => Input(() =>
-        {
-            Draw();
-            TypeInto(Find(t => t.Type != null, placeholderOrText), value);
-        });
 
         public static void Type(int n, string value) => Input(() => TypeInto(Numbered(n), value));
 
@@ -325,14 +280,6 @@ namespace StandIn
         {
             if (n < 1 || n > _targets.Count) throw new ArgumentException("no element [" + n + "] on the screen");
             return _targets[n - 1];
-        }
-
-        static Target Find(Func<Target, bool> usable, string text)
-        {
-            var targets = _targets.Where(usable).ToList();
-            return targets.FirstOrDefault(t => t.Text == text)
-                ?? targets.FirstOrDefault(t => t.Text.Contains(text))
-                ?? throw new ArgumentException("nothing on the screen matches \"" + text + "\"");
         }
 
         static void TapTarget(Target target)
