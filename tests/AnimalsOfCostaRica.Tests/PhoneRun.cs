@@ -27,16 +27,20 @@ namespace AnimalsOfCostaRica.Tests
         public string Root { get; }
         public string Screen { get; private set; } = "";
 
-        public PhoneRun(string root = null, string airTable = null, params string[] options) : this("Example.dll", root, airTable, options) { }
+        public PhoneRun(string root = null, string airTable = null, params string[] options) : this(Program("Example.dll"), root, airTable, options) { }
 
         /// <summary>Starts the app through the tests' own start, with the store holding these purchases (comma-separated product ids).</summary>
         public static PhoneRun WithPurchases(string purchases, string root, string airTable, params string[] options) =>
-            new PhoneRun($"TestStart.dll\" \"{purchases}", root, airTable, options);
+            new PhoneRun(Program("TestStart.dll") + " " + purchases, root, airTable, options);
 
-        PhoneRun(string program, string root, string airTable, string[] options)
+        /// <summary>A program built beside the tests, quoted for the dotnet command line.</summary>
+        internal static string Program(string dll) => $"\"{Path.Combine(AppContext.BaseDirectory, dll)}\"";
+
+        /// <summary>start: the program and the arguments that come before the phone's own.</summary>
+        PhoneRun(string start, string root, string airTable, string[] options)
         {
             Root = root ?? NewRoot();
-            var args = $"\"{Path.Combine(AppContext.BaseDirectory, program)}\" --data \"{Root}\" "
+            var args = $"{start} --data \"{Root}\" "
                 // No run reaches the real AirTable host: by default the app asks this machine.
                 + $"--airtable {airTable ?? "http://127.0.0.1:8071"} " + string.Join(" ", options);
             _process = Process.Start(new ProcessStartInfo("dotnet", args)
@@ -146,7 +150,7 @@ namespace AnimalsOfCostaRica.Tests
         public AirTableServer(int port = 8071, string data = null)
         {
             Address = "http://127.0.0.1:" + port;
-            _process = Process.Start(new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "AirTable.dll")}\" {port} \"{data ?? Path.Combine(AppContext.BaseDirectory, "data")}\"")
+            _process = Process.Start(new ProcessStartInfo("dotnet", $"{PhoneRun.Program("AirTable.dll")} {port} \"{data ?? Path.Combine(AppContext.BaseDirectory, "data")}\"")
             {
                 RedirectStandardOutput = true,
                 UseShellExecute = false,

@@ -29,7 +29,8 @@ namespace AnimalsOfCostaRica.Core
         {
             var label = (HyperlinkLabel)bindable;
             var text = (string)newValue;
-            if (text == null || !LinkRegex.IsMatch(text))
+            var matches = LinkRegex.Matches(text ?? string.Empty);
+            if (matches.Count == 0)
             {
                 label.FormattedText = null;
                 label.SetValue(Label.TextProperty, text);
@@ -38,7 +39,7 @@ namespace AnimalsOfCostaRica.Core
 
             var formatted = new FormattedString();
             int at = 0;
-            foreach (Match match in LinkRegex.Matches(text))
+            foreach (Match match in matches)
             {
                 formatted.Spans.Add(new Span { Text = text.Substring(at, match.Index - at) });
                 var link = new Span { Text = match.Value, TextDecorations = TextDecorations.Underline };

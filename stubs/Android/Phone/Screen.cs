@@ -63,7 +63,7 @@ namespace StandIn
         }
 
         /// <summary>The screen as text (drawn now); its numbers are the ones Tap(int) and the commands use.</summary>
-        public static string Text => Main(() => Draw(true).ToString());
+        public static string Text => Main(() => Draw().ToString());
 
         /// <summary>Waits until the main thread has been idle for IdleTime (at most IdleTimeout).</summary>
         public static void WaitIdle()
@@ -260,8 +260,8 @@ namespace StandIn
             WaitIdle();
         }
 
-        /// <summary>Draws the screen (on the main thread); its numbers become the current ones.</summary>
-        static ScreenText Draw(bool shown = false)
+        /// <summary>Draws the screen (on the main thread); its numbers and its lines become the current ones.</summary>
+        static ScreenText Draw()
         {
             Dialog dialog;
             List<string> messages;
@@ -271,7 +271,7 @@ namespace StandIn
                 messages = Messages.ToList();
             }
             var screen = ScreenText.Draw(dialog, messages);
-            if (shown) lock (Gate) _messagesDrawn = messages.Count;
+            lock (Gate) _messagesDrawn = messages.Count;
             _targets = screen.Targets;
             return screen;
         }
