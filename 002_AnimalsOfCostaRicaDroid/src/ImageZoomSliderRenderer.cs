@@ -56,7 +56,7 @@ namespace AnimalsOfCostaRica.Droid
             // are made, so none are attached twice.
             if (e.OldElement != null)
             {
-                if (_formsControl.ShowInterface != null) _formsControl.ShowInterface -= ShowInterface;
+                if (e.OldElement is ImageZoomSliderView oldControl && oldControl.ShowInterface != null) oldControl.ShowInterface -= ShowInterface;
                 _sliderAdapter.OnLongPress -= ShowExifOverlay;
                 _sliderAdapter.OnTapped -= ToggleInterface;
                 _sliderAdapter.OnScaleBackToOriginal -= SliderViewCanSwipe;

@@ -142,7 +142,7 @@ namespace AnimalsOfCostaRica.Droid
             _viewHeight = MeasureSpec.GetSize(heightMeasureSpec);
 
             // Rescales image on rotation
-            if (_oldMeasuredHeight == _viewWidth && _oldMeasuredHeight == _viewHeight ||
+            if (_oldMeasuredWidth == _viewWidth && _oldMeasuredHeight == _viewHeight ||
                 _viewWidth == 0 || _viewHeight == 0)
                 return;
 

@@ -42,7 +42,7 @@ namespace AnimalsOfCostaRica.Droid
 
             var intent = new Intent(ApplicationContext, typeof(MainActivity));
             intent.SetFlags(ActivityFlags.NoAnimation);
-            intent.SetFlags(ActivityFlags.NewTask);
+            intent.AddFlags(ActivityFlags.NewTask);
             StartActivity(intent);
             // Zero resources suppress the transition animation between splash and main screen.
             OverridePendingTransition(0, 0);

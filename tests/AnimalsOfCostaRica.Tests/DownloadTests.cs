@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.IO.Compression;
 using System.Net;
 using System.Net.Sockets;
 using Xunit;
@@ -121,11 +122,16 @@ namespace AnimalsOfCostaRica.Tests
         }
 
         [Fact]
-        public void AFileWhoseNameTheUrlEncodingChangesIsInstalled()
+        public void AFileWhoseNameTheUrlEncodingChangesIsInstalledWithTheFoldersInIt()
         {
             var data = Path.Combine(PhoneRun.NewRoot(), "data");
             CopyFolder(Path.Combine(AppContext.BaseDirectory, "data"), data);
             File.Copy(Path.Combine(data, "files", "aocr_birds_medres.zip"), Path.Combine(data, "files", "aocr_birds_medres,2.zip"));
+            using (var zip = ZipFile.Open(Path.Combine(data, "files", "aocr_birds_medres,2.zip"), ZipArchiveMode.Update))
+            {
+                zip.CreateEntry("extra/");
+                zip.CreateEntry("extra/Photo_50_mr.jpg");
+            }
             using var server = new AirTableServer(data: data);
             var root = Phones.Installed(database =>
             {
@@ -136,6 +142,7 @@ namespace AnimalsOfCostaRica.Tests
             phone.Tap("Download Med Res");
 
             Assert.Contains("Package download finished!", phone.Until("Package download finished!"));
+            Assert.True(File.Exists(Path.Combine((string)phone.Preference("DEFAULT_DOWNLOAD_PATH"), "extra", "Photo_50_mr.jpg")));
             Assert.True((bool)Phones.Row(phone.Database(), "File", "File-2")["IsInstalled"]);
             Assert.True((bool)Phones.Row(phone.Database(), "Package", "Package-3")["IsMedResInstalled"]);
         }

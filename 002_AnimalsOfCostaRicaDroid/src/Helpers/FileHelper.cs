@@ -87,6 +87,14 @@ namespace AnimalsOfCostaRica.Droid.Helpers
                                 continue;
                             }
 
+                            // Folders named in the archive are made as they come; a folder entry
+                            // has no file to write.
+                            Directory.CreateDirectory(Path.GetDirectoryName(location));
+                            if (string.IsNullOrEmpty(entry.Name))
+                            {
+                                continue;
+                            }
+
                             using (Stream fileEntry = entry.Open())
                             {
 
@@ -116,22 +124,23 @@ namespace AnimalsOfCostaRica.Droid.Helpers
 
                 sw.Stop();
                 data.Add("extractionTime", $"{sw.ElapsedMilliseconds}ms");
-                var speed = (size / (sw.ElapsedMilliseconds * 1000)) / 1024 / 1024;
+                var speed = (size / (sw.ElapsedMilliseconds / 1000d)) / 1024 / 1024;
                 data.Add("extractionSpeed", $"{speed}");
 
                 // The archive is deleted only after every entry is extracted. A marker file named
                 // after the archive without extension is then created, e.g. "birds.zip" leaves
                 // "birds".
                 File.Delete(filePath);
-                File.Create($"{downloadPath}/{Path.GetFileNameWithoutExtension(fileName)}");
+                File.Create($"{downloadPath}/{Path.GetFileNameWithoutExtension(fileName)}").Dispose();
 
                 Analytics.TrackEvent($"{Core.App.DeviceName}.ExtractAndDeleteArchive", data);
             }
             catch (Exception)
             {
-                // Failures are not rethrown. The event is still sent with the fields gathered so
-                // far, lacking timing on failure.
+                // The event is still sent with the fields gathered so far, lacking timing on
+                // failure; the caller then fails the download.
                 Analytics.TrackEvent($"{Core.App.DeviceName}.ExtractAndDeleteArchive", data);
+                throw;
             }
         }
     }

@@ -43,12 +43,15 @@ namespace AnimalsOfCostaRica.Droid.Services
                 // Otherwise nothing is installed and the recorded version stays unchanged.
                 if (Context.Assets.List(string.Empty).Contains("default.realm"))
                 {
-                    // FileMode.Create overwrites any database already at the default path.
+                    // The copy replaces any database already at the default path only once it is
+                    // complete, so a failed copy leaves that database whole.
+                    var partFilePath = DefaultRealmDbFilePath + ".part";
                     using (var stream = Context.Assets.Open("default.realm"))
-                    using (var fs = new FileStream(DefaultRealmDbFilePath, FileMode.Create, FileAccess.Write))
+                    using (var fs = new FileStream(partFilePath, FileMode.Create, FileAccess.Write))
                     {
                         stream.CopyTo(fs);
                     }
+                    File.Move(partFilePath, DefaultRealmDbFilePath, true);
 
                     SetFavouritedAndSeenSpecies();
                     // The version is recorded only after the copy and SetFavouritedAndSeenSpecies
