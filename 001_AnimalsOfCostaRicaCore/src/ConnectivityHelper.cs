@@ -15,10 +15,9 @@ namespace AnimalsOfCostaRica.Core
         const string DEFAULT_ALERT_CANCEL = "OK";
 
         /// <summary>
-        /// Evaluated once, when the class is first used. Later changes to the cellular-data setting
-        /// do not change this text.
+        /// Follows the current cellular-data setting.
         /// </summary>
-        public static string NoConnectionMsg = Settings.AllowDownloadOverCellularData ?
+        public static string NoConnectionMsg => Settings.AllowDownloadOverCellularData ?
             "No internet connection." : "No wifi connection.";
 
         public const string OFFER_CELLULAR_DATA_AND_START_OR_MANUALLY = "Would you like to enable download over cellular data and download to your device now? You can also enable it manually and start the update at Settings.";

@@ -73,7 +73,9 @@ namespace AnimalsOfCostaRica.Core
         {
             // ToList runs the IsFavourite filter in Realm, and the ids are then selected in
             // memory.
-            var ids = Realm.GetInstance(Constants.RealmConfig).All<Species>().Where(x => x.IsFavourite).ToList().Select(s => s.Id).ToArray();
+            string[] ids;
+            using (var realm = Realm.GetInstance(Constants.RealmConfig))
+                ids = realm.All<Species>().Where(x => x.IsFavourite).ToList().Select(s => s.Id).ToArray();
             List = new ObservableCollection<Grouping<FormattedString, CellModel>>(ids.SpeciesIdListToGroupingList(out List<string> speciesById, RemoveItem));
             SetListVisibility();
 

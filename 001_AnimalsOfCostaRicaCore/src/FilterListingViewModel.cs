@@ -100,24 +100,24 @@ namespace AnimalsOfCostaRica.Core
             // page opens while the grouping is being rebuilt.
             IsNavigating = true;
 
-            // The grouping is built off the UI thread. Any mode other than Details is treated as
-            // Thumbnails.
+            // The grouping is built off the UI thread; the bound properties change on the main
+            // thread. Any mode other than Details is treated as Thumbnails.
             await Task.Run(() => {
                 if (mode == GroupingViewMode.Details)
                 {
                     // The setting has to be written before SetContent, because SetContent reads it
                     // to choose the view.
                     Settings.FilterListingHasDetails = true;
-                    SetBtnImageSource(GroupingViewMode.Details);
+                    Device.BeginInvokeOnMainThread(() => SetBtnImageSource(GroupingViewMode.Details));
                 }
                 else
                 {
                     Settings.FilterListingHasDetails = false;
-                    SetBtnImageSource(GroupingViewMode.Thumbnails);
+                    Device.BeginInvokeOnMainThread(() => SetBtnImageSource(GroupingViewMode.Thumbnails));
                 }
                 SetContent();
 
-                IsNavigating = false;
+                Device.BeginInvokeOnMainThread(() => IsNavigating = false);
             });
         }
 

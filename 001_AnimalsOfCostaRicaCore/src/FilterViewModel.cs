@@ -1101,9 +1101,9 @@ namespace AnimalsOfCostaRica.Core
                         await (((MainPage) ((NavigationPage) Application.Current.MainPage)
                                 .CurrentPage).Children[0] as SearchPage).Navigation.PushModalAsync(navPage, true));
 
-                    // The flag is cleared as soon as the push is queued, not once the modal
-                    // appears.
-                    IsNavigating = false;
+                    // The flag is cleared on the main thread as soon as the push is queued, not once
+                    // the modal appears.
+                    Device.BeginInvokeOnMainThread(() => IsNavigating = false);
                 });
         }
 

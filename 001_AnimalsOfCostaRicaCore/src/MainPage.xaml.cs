@@ -44,7 +44,7 @@ namespace AnimalsOfCostaRica.Core {
                             // NavigationBarBackGesture property on its view model; its command
                             // runs the same step back as the on-screen back gesture. Grouping
                             // views are top-level and are skipped.
-                            object viewModel = currentView.BindingContext;
+                            object viewModel = currentView?.BindingContext;
                             (viewModel?.GetType().GetRuntimeProperty("NavigationBarBackGesture").GetValue(viewModel) as TapGestureRecognizer)?.Command.Execute(null);
                         }
                 // On a top-level grouping view, back clears the search terms instead of

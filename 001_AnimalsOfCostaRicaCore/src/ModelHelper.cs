@@ -123,7 +123,7 @@ namespace AnimalsOfCostaRica.Core
                 if (!headerExists)
                     groupingList.Add(new Grouping<FormattedString, CellModel>(cell.Header, new List<CellModel> { cell }));
                 else
-                    groupingList.FirstOrDefault(x => x.Key.ToString().Equals(cell.Header.ToString())).Add(species.ToCellModel(removeFavourite, removeSeen));
+                    groupingList.FirstOrDefault(x => x.Key.ToString().Equals(cell.Header.ToString())).Add(cell);
             }
             return groupingList;
         }
@@ -385,9 +385,10 @@ namespace AnimalsOfCostaRica.Core
             {
                 List<Species> list = _ids.Select(id =>
                 {
-                    // An id missing from Realm gives null, which makes the sort keys throw.
+                    // An id missing from Realm gives null, which is left out.
                     return realm.Find<Species>(id);
                 })
+                .Where(species => species != null)
                 .OrderBy(species => species.Familia.Ordo.Classis.Sorting)
                 .ThenBy(species => species.Familia.Ordo.Sorting)
                 .ThenBy(species => species.Familia.Sorting)

@@ -67,6 +67,10 @@ namespace AnimalsOfCostaRica.Core
 				}
 			}
 
+			// Reached when the last entries were skipped: a partly filled page is still kept.
+			if (photoCarouselContent.FirstSpecies != null)
+				photoCarouselContentList.Add(photoCarouselContent);
+
 			return photoCarouselContentList;
 		}
 	}

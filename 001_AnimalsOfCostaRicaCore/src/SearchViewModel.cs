@@ -78,6 +78,12 @@ namespace AnimalsOfCostaRica.Core
         }
 
         public readonly IList<ContentView> ContentNavigationStack = new List<ContentView>();
+
+        /// <summary>
+        /// Counts the searches started; only the latest one shows its result.
+        /// </summary>
+        private int _searchCount;
+
         private bool _isViewModeBarVisible;
         public bool IsViewModeBarVisible
         {
@@ -213,11 +219,13 @@ namespace AnimalsOfCostaRica.Core
         }
 
         /// <summary>
-        /// Runs on a background task and hides the content while it works. Text needs at least
-        /// three characters: "ab" restores the root view, and "abc" searches.
+        /// Runs on a background task and hides the content while it works; the views are built and
+        /// shown on the main thread, and a search started later wins over an earlier one. Text
+        /// needs at least three characters: "ab" restores the root view, and "abc" searches.
         /// </summary>
         public void SearchTextChanged(string searchText)
         {
+            var search = ++_searchCount;
             IsNavigating = true;
             IsContentVisible = false;
             Task.Run(() =>
@@ -226,7 +234,6 @@ namespace AnimalsOfCostaRica.Core
                 {
                     try
                     {
-                        IsViewModeBarVisible = true;
                         List<Grouping<FormattedString, CellModel>> groupingList = null;
                         // The results are materialised with ToList inside the using block, so the
                         // query finishes before the realm is disposed.
@@ -258,27 +265,43 @@ namespace AnimalsOfCostaRica.Core
 
                         // The view mode is read when the search finishes, so a change made in
                         // SetViewMode applies to the rerun search.
-                        if (Settings.SearchListingHasDetails)
+                        Device.InvokeOnMainThreadAsync(() =>
                         {
-                            CurrentContent = new GroupingView(this, groupingList);
-                        }
-                        else
-                        {
-                            CurrentContent = new GalleryGroupingView(this, ModelHelper.ToGalleryModelGrouping(groupingList));
-                        }
+                            if (search != _searchCount)
+                                return;
+
+                            IsViewModeBarVisible = true;
+                            if (Settings.SearchListingHasDetails)
+                            {
+                                CurrentContent = new GroupingView(this, groupingList);
+                            }
+                            else
+                            {
+                                CurrentContent = new GalleryGroupingView(this, ModelHelper.ToGalleryModelGrouping(groupingList));
+                            }
+                        }).Wait();
                     }
                     catch (Exception) {}
                 }
                 else
                 {
-                    IsViewModeBarVisible = false;
-                    CurrentContent = ContentNavigationStack.Last();
+                    Device.InvokeOnMainThreadAsync(() =>
+                    {
+                        if (search != _searchCount)
+                            return;
+
+                        IsViewModeBarVisible = false;
+                        CurrentContent = ContentNavigationStack.Last();
+                    }).Wait();
                 }
-            }).ContinueWith(x =>
+            }).ContinueWith(x => Device.BeginInvokeOnMainThread(() =>
             {
+                if (search != _searchCount)
+                    return;
+
                 IsNavigating = false;
                 IsContentVisible = true;
-            });
+            }));
         }
 
         /// <summary>

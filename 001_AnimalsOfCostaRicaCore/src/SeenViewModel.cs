@@ -84,12 +84,14 @@ namespace AnimalsOfCostaRica.Core
         /// </summary>
         public void RefreshContent()
         {
-            var newIds = Realm.GetInstance(Constants.RealmConfig)
-                .All<Species>()
-                .Where(x => x.HasSeen)
-                .ToList()
-                .Select(s => s.Id)
-                .ToArray();
+            string[] newIds;
+            using (var realm = Realm.GetInstance(Constants.RealmConfig))
+                newIds = realm
+                    .All<Species>()
+                    .Where(x => x.HasSeen)
+                    .ToList()
+                    .Select(s => s.Id)
+                    .ToArray();
 
             List = new ObservableCollection<Grouping<FormattedString, CellModel>>
                 (ModelHelper.SpeciesIdListToGroupingList(newIds, out var familiaMap, null, RemoveItem));

@@ -43,6 +43,9 @@ namespace AnimalsOfCostaRica.Core
         // In charge of detecting additions, editions and/or deletions on the DB
         private IDisposable _refreshSubscription;
 
+        // The Realm that the subscribed collection lives in; it stays open until Dispose.
+        private Realms.Realm _realm;
+
         public SpeciesViewModel(string parentId, string navbarTitle)
         {
             _parentId = parentId;
@@ -56,6 +59,7 @@ namespace AnimalsOfCostaRica.Core
         public void Dispose()
         {
             _refreshSubscription?.Dispose();
+            _realm?.Dispose();
             List?.Clear();
         }
 
@@ -64,20 +68,18 @@ namespace AnimalsOfCostaRica.Core
         /// </summary>
         private Realms.IRealmCollection<Species> SetUpRefresh()
         {
-            using (var realm = Realms.Realm.GetInstance(Constants.RealmConfig))
-            {
-                var familia = realm.Find<Familia>(_parentId);
-                var result = realm.All<Species>()
-                                  .Where(s => s.Familia == familia)
-                                  .AsRealmCollection();
-                
-                // Unsubscribe from previous refresh subscription (if any)
-                if (_refreshSubscription != null) _refreshSubscription.Dispose();
+            var realm = _realm = Realms.Realm.GetInstance(Constants.RealmConfig);
+            var familia = realm.Find<Familia>(_parentId);
+            var result = realm.All<Species>()
+                              .Where(s => s.Familia == familia)
+                              .AsRealmCollection();
+            
+            // Unsubscribe from previous refresh subscription (if any)
+            if (_refreshSubscription != null) _refreshSubscription.Dispose();
 
-                // Subscribe for notifications
-				_refreshSubscription = result.SubscribeForNotifications(RefreshList);
-				return result;
-            }
+            // Subscribe for notifications
+			_refreshSubscription = result.SubscribeForNotifications(RefreshList);
+			return result;
         }
 
         /// <summary>

@@ -84,6 +84,23 @@ namespace AnimalsOfCostaRica.Tests
         }
 
         [Fact]
+        public void TheSimilarTabKeepsAnOwnedSpeciesListedBeforeAnUnownedOneWhenFullVersionThumbnailsAreOff()
+        {
+            using var phone = new PhoneRun(null, null, "--no-network");
+            phone.Tap("OpenMainPage");
+            phone.Tap("menu Settings");
+            phone.Tap("switch on");
+            phone.Do("back");
+            phone.Type("Enter name", "auratus");
+            phone.Tap("thumb_Photo_121.jpg");
+
+            // Oophaga pumilio (demo package, one of two photos) is shown; Phyllobates vittatus is not.
+            var similar = phone.Tap("tab Similar");
+            Assert.Matches("thumb_Photo_11[69].jpg", similar);
+            Assert.DoesNotContain("thumb_Photo_126.jpg", similar);
+        }
+
+        [Fact]
         public void TheMapShowsTheLayersOfTheSpeciesRegionsOnly()
         {
             using var phone = OpenSpecies("Aves", "Psittaciformes", "Psittacidae", "Ara macao");

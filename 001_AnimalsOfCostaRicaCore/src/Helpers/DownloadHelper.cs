@@ -71,10 +71,10 @@ namespace AnimalsOfCostaRica.Core.Helpers
                 selectedMedRes = selectedMedResTotalByteSize * (long)2;
                 string selectedMedResReadableSize = selectedMedRes.ToReadableHardDriveSpace();
 
-                // The space checks use the raw download size, not the doubled size shown to the
-                // user.
-                bool hasEnoughSpaceForHiRes = DownloadManager.HasEnoughSpaceFor(selectedTotalByteSize);
-                bool hasEnoughSpaceForMedRes = DownloadManager.HasEnoughSpaceFor(selectedMedResTotalByteSize);
+                // The space checks use the doubled size shown to the user, which covers the
+                // download and its extraction.
+                bool hasEnoughSpaceForHiRes = DownloadManager.HasEnoughSpaceFor(selectedHighRes);
+                bool hasEnoughSpaceForMedRes = DownloadManager.HasEnoughSpaceFor(selectedMedRes);
                 string downloadingMessage = $"High resolution images ({selectedHighResReadableSize}) for optimum zooming experience but longer download and installation time.";
                 string alertMessage = $"Medium resolution images ({selectedMedResReadableSize}) for basic zooming experience but faster download and installation time.";
 
@@ -220,10 +220,10 @@ namespace AnimalsOfCostaRica.Core.Helpers
 			{
 				var pkgIdsArray = manager.PackageStoreIds;
 
+				// The ids of an earlier attempt are replaced by this one's.
+				Settings.LastDownloadAttemptPackages = string.Empty;
 				foreach (var pkgId in pkgIdsArray)
 				{
-					// Ids are appended to whatever value was already stored, and nothing clears it
-					// at this point.
 					Settings.LastDownloadAttemptPackages += pkgId;
 				}
 

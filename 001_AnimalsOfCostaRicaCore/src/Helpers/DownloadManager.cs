@@ -92,6 +92,7 @@ namespace AnimalsOfCostaRica.Core.Helpers
             // Check to see if the download is complete.
             if (DownloadsCompleted == DownloadsToBeCompleted)
             {
+                HasCompleted = true;
                 Completed?.Invoke(this, new DownloadStatusArgs(true, false, false, IsHiResDownload));
                 Completed = null;
             }

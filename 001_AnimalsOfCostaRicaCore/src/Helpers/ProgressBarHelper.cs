@@ -76,6 +76,7 @@ namespace AnimalsOfCostaRica.Core.Helpers
         {
             var result = new StackLayout
             {
+                BindingContext = App.ProgressBarVM,
                 IsVisible = false,
                 Margin = new Thickness(0),
                 Orientation = StackOrientation.Horizontal,

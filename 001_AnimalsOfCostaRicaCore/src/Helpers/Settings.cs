@@ -151,16 +151,16 @@ namespace AnimalsOfCostaRica.Core.Helpers
 
                 // Each name must end in ".zip" (any case): the slice runs through the first ".zip"
                 // found. Example: "para.zipmedia.zip" yields "para.zip", then "media.zip". If
-                // ".zip" is absent, IndexOf returns -1 and Substring(0, 3) takes the first three
-                // characters instead.
-                string file = installedPackageFiles.Substring(0, indexOfZip + zipFile.Length);
+                // ".zip" is absent, the rest is taken as the last name.
+                string file = indexOfZip < 0 ? installedPackageFiles : installedPackageFiles.Substring(0, indexOfZip + zipFile.Length);
 
-                installedPackageFileList.Add(file);
+                // A duplicate name appears only once in the result.
+                if (!installedPackageFileList.Contains(file))
+                    installedPackageFileList.Add(file);
 
-                // Replace removes every occurrence of the name, so a duplicate name appears only
-                // once in the result, and a name that also occurs inside a later name cuts that
-                // later name apart. Each pass removes at least one character, so the loop ends.
-                installedPackageFiles = installedPackageFiles.Replace(file, string.Empty);
+                // Only the slice is removed, so a name that also occurs inside a later name leaves
+                // that later name whole. Each pass removes at least one character, so the loop ends.
+                installedPackageFiles = installedPackageFiles.Substring(file.Length);
             }
 
             return installedPackageFileList.ToArray();
