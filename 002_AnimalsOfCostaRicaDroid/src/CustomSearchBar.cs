@@ -25,18 +25,18 @@ namespace AnimalsOfCostaRica.Droid
             // The 10 dp top padding pushes the search field down inside the control.
             searchView.SetPadding(0, (int)(10 * Context.Resources.DisplayMetrics.Density), 0, 0);
             
-            var rad = new GradientDrawable();
-            rad.SetShape(ShapeType.Rectangle);
+            var frameBackground = new GradientDrawable();
+            frameBackground.SetShape(ShapeType.Rectangle);
 
             // Change background color and Corner radius
-            rad.SetColor(Android.Graphics.Color.White);
-            rad.SetCornerRadius(10);
+            frameBackground.SetColor(Android.Graphics.Color.White);
+            frameBackground.SetCornerRadius(10);
 
             // The inner frame and text field are found by the platform's own view ids, not by
             // types exposed on SearchView.
             var id = searchView.Context.Resources.GetIdentifier("android:id/search_bar", null, null);
             var frame = searchView.FindViewById(id);
-            frame.SetBackground(rad);
+            frame.SetBackground(frameBackground);
 
             // The frame is fixed at 35 dp high; at density 3.0 that is 105 px.
             frame.LayoutParameters = new LinearLayout.LayoutParams(LayoutParams.MatchParent,
@@ -44,10 +44,10 @@ namespace AnimalsOfCostaRica.Droid
 
             var textViewID = searchView.Context.Resources.GetIdentifier("android:id/search_src_text", null, null);
 
-            var parent = searchView.FindViewById(textViewID) as AutoCompleteTextView;
+            var searchText = searchView.FindViewById(textViewID) as AutoCompleteTextView;
 
             // The Y position is found from the frame's middle plus 3.5, all scaled by density.
-            parent.SetY((frame.GetY() + (frame.Height / 2) + 3.5f) * Context.Resources.DisplayMetrics.Density);
+            searchText.SetY((frame.GetY() + (frame.Height / 2) + 3.5f) * Context.Resources.DisplayMetrics.Density);
         }
     }
 }

@@ -20,10 +20,10 @@ namespace AnimalsOfCostaRica.Droid
 
             // Relies on the stock cell layout: the second child of the root holds the title as its
             // first child; a different layout would break these casts.
-            var relativeLayout = ((LinearLayout)cell).GetChildAt(1);
+            var titleLayout = ((LinearLayout)cell).GetChildAt(1);
 
             // get the label, it's the first child
-            var title = (TextView)((LinearLayout)relativeLayout).GetChildAt(0);
+            var title = (TextView)((LinearLayout)titleLayout).GetChildAt(0);
 
             // set the new color
             title.SetTextColor(Color.White);

@@ -59,9 +59,7 @@ namespace AnimalsOfCostaRica.Droid
             // first and filled once loading ends.
             Task.Run(async () => {
                 var imageHelper = new ImageHelper();
-                var loadedImage = await imageHelper.LoadImageViewAsync(_imagePaths[position], imageView);
-
-                return loadedImage;
+                return await imageHelper.LoadImageViewAsync(_imagePaths[position], imageView);
             });
 
             ((ViewPager)container).AddView(itemView);

@@ -71,9 +71,9 @@ namespace AnimalsOfCostaRica.Droid
             // Images are preloaded one by one in the background; this method does not wait.
             Task.Run(async () => {
                 var helper = new ImageHelper();
-                foreach (var url in _formsControl.ImagePaths)
+                foreach (var imagePath in _formsControl.ImagePaths)
                 {
-                    await helper.PreLoadAsync(url);
+                    await helper.PreLoadAsync(imagePath);
                 }
             });
 
@@ -104,8 +104,8 @@ namespace AnimalsOfCostaRica.Droid
 
                 // At density 2.0 each dot is 10 px across with 3 px of space on each side.
                 var size = (int)(5 * Context.Resources.DisplayMetrics.Density);
-                var marginLeft = (int)(1.5 * Context.Resources.DisplayMetrics.Density);
-                var layoutParameters = new LinearLayout.LayoutParams(size, size) { RightMargin = marginLeft, LeftMargin = marginLeft };
+                var horizontalMargin = (int)(1.5 * Context.Resources.DisplayMetrics.Density);
+                var layoutParameters = new LinearLayout.LayoutParams(size, size) { RightMargin = horizontalMargin, LeftMargin = horizontalMargin };
 
                 var dot = new Android.Views.View(Android.App.Application.Context);
                 if (x == 0) indicatorShape.SetColor(Color.White);
@@ -185,8 +185,7 @@ namespace AnimalsOfCostaRica.Droid
                     }
                     // Changing StyleId and setting PlatformView again tells the shared element
                     // that a scroll has finished.
-                    var newNumber = int.Parse(_formsControl.StyleId) + 1;
-                    _formsControl.StyleId = newNumber.ToString();
+                    _formsControl.StyleId = (int.Parse(_formsControl.StyleId) + 1).ToString();
                     _formsControl.PlatformView = Control;
                     break;
                 case 1: // Scroll started

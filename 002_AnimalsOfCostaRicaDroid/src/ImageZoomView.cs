@@ -24,9 +24,9 @@ namespace AnimalsOfCostaRica.Droid
         /// A touch that moves less than 3 pixels on both axes between Down and Up counts as a
         /// click.
         /// </summary>
-        private const int NumClicks = 3;
+        private const int ClickTolerance = 3;
 
-        private float[] _m;
+        private float[] _matrixValues;
         private int _oldMeasuredWidth;
         private int _oldMeasuredHeight;
         private int _viewWidth;
@@ -72,9 +72,9 @@ namespace AnimalsOfCostaRica.Droid
             SharedConstructing(context);
         }
 
-        public void SetMaxZoom(float x)
+        public void SetMaxZoom(float maxScale)
         {
-            _maxScale = x;
+            _maxScale = maxScale;
         }
 
         public float GetCurrentScale()
@@ -122,7 +122,7 @@ namespace AnimalsOfCostaRica.Droid
                     var yDiff = (int) Math.Abs(curr.Y - _start.Y);
                     // Example: Down at (100,100) and Up at (102,101) give differences of 2 and 1,
                     // both under 3, so this is a click.
-                    if (xDiff < NumClicks && yDiff < NumClicks)
+                    if (xDiff < ClickTolerance && yDiff < ClickTolerance)
                         PerformClick();
                     break;
                 case MotionEventActions.PointerUp:
@@ -151,7 +151,7 @@ namespace AnimalsOfCostaRica.Droid
 
             // When zoomed, keep the current matrix and only re-clamp the translation to the new
             // view size.
-            if (_saveScale != 1)
+            if (_saveScale != MinScale)
             {
                 FixTrans();
                 return;
@@ -198,7 +198,7 @@ namespace AnimalsOfCostaRica.Droid
             _tapDetector = new GestureDetector(_context, new TapListener(this));
             _scaleDetector = new ScaleGestureDetector(_context, new ScaleListener(this));
             _matrix = new Matrix();
-            _m = new float[9];
+            _matrixValues = new float[9];
             ImageMatrix = _matrix;
             // Matrix scale type makes ImageView draw with ImageMatrix instead of its own scaling.
             SetScaleType(ScaleType.Matrix);
@@ -206,9 +206,9 @@ namespace AnimalsOfCostaRica.Droid
 
         private void FixTrans()
         {
-            _matrix.GetValues(_m);
-            float transX = _m[Matrix.MtransX];
-            float transY = _m[Matrix.MtransY];
+            _matrix.GetValues(_matrixValues);
+            float transX = _matrixValues[Matrix.MtransX];
+            float transY = _matrixValues[Matrix.MtransY];
 
             var fixTransX = GetFixTrans(transX, _viewWidth, _origWidth * _saveScale);
             var fixTransY = GetFixTrans(transY, _viewHeight, _origHeight * _saveScale);
@@ -252,16 +252,16 @@ namespace AnimalsOfCostaRica.Droid
         [Preserve(AllMembers = true)]
         private class TapListener : GestureDetector.SimpleOnGestureListener
         {
-            private readonly ImageZoomView _touchImageView;
+            private readonly ImageZoomView _imageZoomView;
 
-            public TapListener(ImageZoomView touchImageView)
+            public TapListener(ImageZoomView imageZoomView)
             {
-                _touchImageView = touchImageView;
+                _imageZoomView = imageZoomView;
             }
 
             public override bool OnSingleTapConfirmed(MotionEvent e)
             {
-                _touchImageView.OnTapped?.Invoke(this, new EventArgs());
+                _imageZoomView.OnTapped?.Invoke(this, new EventArgs());
                 return true;
             }
 
@@ -271,81 +271,81 @@ namespace AnimalsOfCostaRica.Droid
             /// </summary>
             public override bool OnDoubleTap(MotionEvent e)
             {
-                if (_touchImageView._saveScale == _touchImageView.GetMinScale())
+                if (_imageZoomView._saveScale == _imageZoomView.GetMinScale())
                     return true;
 
                 // Example: at 2.5 the matrix is scaled by 0.4 to get back to 1.
-                var scale = _touchImageView.GetMinScale() / _touchImageView._saveScale;
-                _touchImageView._saveScale = _touchImageView.GetMinScale();
-                _touchImageView._matrix.PostScale(scale, scale, (float)(_touchImageView._viewWidth/2), (float)(_touchImageView._viewHeight/2));
-                _touchImageView.FixTrans();
+                var scale = _imageZoomView.GetMinScale() / _imageZoomView._saveScale;
+                _imageZoomView._saveScale = _imageZoomView.GetMinScale();
+                _imageZoomView._matrix.PostScale(scale, scale, (float)(_imageZoomView._viewWidth/2), (float)(_imageZoomView._viewHeight/2));
+                _imageZoomView.FixTrans();
 
-                _touchImageView.OnScaleBackToOriginal?.Invoke(this, new EventArgs());
+                _imageZoomView.OnScaleBackToOriginal?.Invoke(this, new EventArgs());
                 return true;
             }
 
             public override void OnLongPress(MotionEvent e)
             {
-                _touchImageView.OnLongPress?.Invoke(this, new EventArgs());
+                _imageZoomView.OnLongPress?.Invoke(this, new EventArgs());
             }
         }
 
         [Preserve(AllMembers = true)]
         private class ScaleListener : ScaleGestureDetector.SimpleOnScaleGestureListener
         {
-            private readonly ImageZoomView _touchImageView;
+            private readonly ImageZoomView _imageZoomView;
 
-            public ScaleListener(ImageZoomView touchImageView)
+            public ScaleListener(ImageZoomView imageZoomView)
             {
-                _touchImageView = touchImageView;
+                _imageZoomView = imageZoomView;
             }
 
             public override bool OnScaleBegin(ScaleGestureDetector detector)
             {
-                _touchImageView._currentMode = (int)Mode.Zoom;
+                _imageZoomView._currentMode = (int)Mode.Zoom;
                 return true;
             }
 
             public override bool OnScale(ScaleGestureDetector detector)
             {
-                var mScaleFactor = detector.ScaleFactor;
-                var origScale = _touchImageView._saveScale;
-                _touchImageView._saveScale *= mScaleFactor;
+                var scaleFactor = detector.ScaleFactor;
+                var origScale = _imageZoomView._saveScale;
+                _imageZoomView._saveScale *= scaleFactor;
 
-                if (_touchImageView._saveScale > _touchImageView._maxScale)
+                if (_imageZoomView._saveScale > _imageZoomView._maxScale)
                 {
-                    _touchImageView._saveScale = _touchImageView._maxScale;
+                    _imageZoomView._saveScale = _imageZoomView._maxScale;
                     // Example: at 2.8 a gesture factor of 1.2 would give 3.36, so the scale is
                     // held at 3 and the factor becomes 3 / 2.8, about 1.071.
-                    mScaleFactor = _touchImageView._maxScale/origScale;
+                    scaleFactor = _imageZoomView._maxScale/origScale;
                 }
-                else if (_touchImageView._saveScale < _touchImageView.GetMinScale())
+                else if (_imageZoomView._saveScale < _imageZoomView.GetMinScale())
                 {
-                    _touchImageView._saveScale = MinScale;
-                    mScaleFactor = _touchImageView.GetMinScale() / origScale;
+                    _imageZoomView._saveScale = MinScale;
+                    scaleFactor = _imageZoomView.GetMinScale() / origScale;
                 }
 
                 // While the content still fits on either axis it is scaled about the view centre
                 // to stay centred; once it overflows both, it is scaled about the fingers.
-                if (_touchImageView._origWidth * _touchImageView._saveScale <= _touchImageView._viewWidth || 
-                    _touchImageView._origHeight * _touchImageView._saveScale <= _touchImageView._viewHeight)
+                if (_imageZoomView._origWidth * _imageZoomView._saveScale <= _imageZoomView._viewWidth || 
+                    _imageZoomView._origHeight * _imageZoomView._saveScale <= _imageZoomView._viewHeight)
                 {
-                    _touchImageView._matrix.PostScale(mScaleFactor, mScaleFactor, 
-                        (float)(_touchImageView._viewWidth/2), (float)(_touchImageView._viewHeight/2));
+                    _imageZoomView._matrix.PostScale(scaleFactor, scaleFactor, 
+                        (float)(_imageZoomView._viewWidth/2), (float)(_imageZoomView._viewHeight/2));
                 }
                 else
                 {
-                    _touchImageView._matrix.PostScale(mScaleFactor, mScaleFactor,
+                    _imageZoomView._matrix.PostScale(scaleFactor, scaleFactor,
                         detector.FocusX, detector.FocusY);
                 }
 
-                _touchImageView.FixTrans();
+                _imageZoomView.FixTrans();
 
                 // Exact comparison holds because the clamp assigns MinScale directly.
-                if(_touchImageView._saveScale == MinScale)
-                    _touchImageView.OnScaleBackToOriginal?.Invoke(this, new EventArgs());
+                if(_imageZoomView._saveScale == MinScale)
+                    _imageZoomView.OnScaleBackToOriginal?.Invoke(this, new EventArgs());
                 else
-                    _touchImageView.OnZoomScale?.Invoke(this, new EventArgs());
+                    _imageZoomView.OnZoomScale?.Invoke(this, new EventArgs());
                 return true;
             }
         }

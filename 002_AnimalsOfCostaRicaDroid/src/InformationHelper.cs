@@ -34,8 +34,7 @@ namespace AnimalsOfCostaRica.Droid
         private static long GetFreeSpace(string path)
         {
             var statFs = new StatFs(path);
-            var resultInByte = statFs.AvailableBlocksLong * statFs.BlockSizeLong;
-            return resultInByte;
+            return statFs.AvailableBlocksLong * statFs.BlockSizeLong;
         } 
 
         private static bool GetRemovableStorageAvailability()

@@ -46,18 +46,18 @@ namespace AnimalsOfCostaRica.Droid
             // its light and vibration settings apply only when it is first created.
             if (Build.VERSION.SdkInt >= BuildVersionCodes.O)
             {
-                string channelName = Context.ApplicationInfo.PackageName;
-                NotificationChannel channel = notificationManager.GetNotificationChannel(channelName);
+                string channelId = Context.ApplicationInfo.PackageName;
+                NotificationChannel channel = notificationManager.GetNotificationChannel(channelId);
                 if (channel == null)
                 {
-                    channel = new NotificationChannel(channelName, 
+                    channel = new NotificationChannel(channelId, 
                         "Animals of Costa Rica Notification Channel", NotificationImportance.High);
                     channel.LightColor = (int)Color.Green;
                     channel.EnableVibration(true);
                     notificationManager.CreateNotificationChannel(channel);
                 }
 
-                builder = new NotificationCompat.Builder(context, channelName);
+                builder = new NotificationCompat.Builder(context, channelId);
             }
             else
             {

@@ -67,7 +67,7 @@ namespace AnimalsOfCostaRica.Droid.Helpers
                     size = archive.Length;
                     data.Add("fileSize", $"{size} bytes");
                     
-                    using (ZipArchive mountains = new ZipArchive(archive))
+                    using (ZipArchive zipArchive = new ZipArchive(archive))
                     {
                         // A trailing separator keeps the prefix check from accepting a sibling
                         // folder, e.g. root "/data/dl/" does not match "/data/dl2/x".
@@ -77,7 +77,7 @@ namespace AnimalsOfCostaRica.Droid.Helpers
                             extractRoot += Path.DirectorySeparatorChar;
                         }
 
-                        foreach (ZipArchiveEntry entry in mountains.Entries)
+                        foreach (ZipArchiveEntry entry in zipArchive.Entries)
                         {
                             var location = Path.GetFullPath(downloadPath + "/" + entry.FullName);
                             // Entries that resolve outside the download folder, such as "../x",
@@ -111,10 +111,7 @@ namespace AnimalsOfCostaRica.Droid.Helpers
                                     // Progress to the true ratio, e.g. 30 of 120 bytes gives 0.25.
                                     manager.AddToTotalBytesWritten(entry.CompressedLength);
                                     var trueProgress = (double)manager.TotalBytesWritten / manager.TotalBytesExpected;
-                                    var lastUpdate = App.ProgressBarVM.Progress;
-                                    var thisUpdate = trueProgress - lastUpdate;
-
-                                    App.ProgressBarVM.Progress += thisUpdate;
+                                    App.ProgressBarVM.Progress += trueProgress - App.ProgressBarVM.Progress;
                                 }
 
                             }

@@ -15,8 +15,7 @@ namespace AnimalsOfCostaRica.Droid.Helpers
         /// </summary>
         public bool ShouldShowRationaleForStorageWrite()
         {
-            var permission = "android.permission.WRITE_EXTERNAL_STORAGE";
-            return ShouldShowRationale(permission);
+            return ShouldShowRationale("android.permission.WRITE_EXTERNAL_STORAGE");
         }
 
         bool ShouldShowRationale(string permission)

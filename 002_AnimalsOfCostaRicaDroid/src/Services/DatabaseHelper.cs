@@ -56,7 +56,7 @@ namespace AnimalsOfCostaRica.Droid.Services
                     SetFavouritedAndSeenSpecies();
                     // The version is recorded only after the copy and SetFavouritedAndSeenSpecies
                     // both succeed. Any exception is swallowed, leaving the old version in place.
-                    Settings.InstalledDatabaseVersion = "2020-05-27.r36";
+                    Settings.InstalledDatabaseVersion = Settings.ShippingDatabaseVersion;
                 }
             }
             catch (Exception)
