@@ -67,7 +67,7 @@ namespace AnimalsOfCostaRica.Core
             MainNavButton.IsEnabled = false;
             MainAuthorsNavButton.IsEnabled = CoAuthorsNavButton.IsEnabled = ContributorsNavButton.IsEnabled = true;
 
-            LoadContent(nameof(AboutMainContentView));
+            LoadContent(AboutContent.Main);
         }
 
         void OnMainAuthorsNavButtonClicked(object sender, EventArgs e)
@@ -75,7 +75,7 @@ namespace AnimalsOfCostaRica.Core
             MainAuthorsNavButton.IsEnabled = false;
             MainNavButton.IsEnabled = CoAuthorsNavButton.IsEnabled = ContributorsNavButton.IsEnabled = true;
 
-            LoadContent(nameof(AboutMainAuthorsContentView));
+            LoadContent(AboutContent.MainAuthors);
         }
 
         void OnCoAuthorsNavButtonClicked(object sender, EventArgs e)
@@ -83,7 +83,7 @@ namespace AnimalsOfCostaRica.Core
             CoAuthorsNavButton.IsEnabled = false;
             MainAuthorsNavButton.IsEnabled = MainNavButton.IsEnabled = ContributorsNavButton.IsEnabled = true;
 
-            LoadContent(nameof(AboutCoAuthorsContentView));
+            LoadContent(AboutContent.CoAuthors);
         }
 
         void OnContributorsNavButtonClicked(object sender, EventArgs e)
@@ -91,10 +91,10 @@ namespace AnimalsOfCostaRica.Core
             ContributorsNavButton.IsEnabled = false;
             MainAuthorsNavButton.IsEnabled = CoAuthorsNavButton.IsEnabled = MainNavButton.IsEnabled = true;
 
-            LoadContent(nameof(AboutContributorsContentView));
+            LoadContent(AboutContent.Contributors);
         }
 
-        void LoadContent(string abountContentViewName)
+        void LoadContent(string contentViewName)
         {
             Task.Run(() =>
             {
@@ -102,7 +102,7 @@ namespace AnimalsOfCostaRica.Core
                 // the using block, right after the assignment is queued.
                 using (UserDialogs.Instance.Loading())
                 {
-                    var content = AboutContent.GetContentView(abountContentViewName);
+                    var content = AboutContent.GetContentView(contentViewName);
 
                     // Content is created off the UI thread, but the assignment to the ScrollView
                     // has to run on the main thread.

@@ -16,9 +16,7 @@ namespace AnimalsOfCostaRica.Core
             {
                 // Resolved on every read; neither version property ever raises PropertyChanged, so
                 // a binding keeps whatever value it read first.
-                var appVersion = DependencyService.Get<IInformationHelper>().AppVersion;
-
-                return "Animals of Costa Rica - v" + appVersion;
+                return "Animals of Costa Rica - v" + DependencyService.Get<IInformationHelper>().AppVersion;
             }
         }
 

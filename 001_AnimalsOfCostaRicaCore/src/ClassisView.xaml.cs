@@ -1,10 +1,12 @@
+using Xamarin.Forms;
+
 namespace AnimalsOfCostaRica.Core {
     
     
-    public partial class ClassisView : global::Xamarin.Forms.ContentView {
+    public partial class ClassisView : ContentView {
         
         public ClassisView() {
-            this.InitializeComponent();
+            InitializeComponent();
         }
     }
 }

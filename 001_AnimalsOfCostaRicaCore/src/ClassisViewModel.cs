@@ -52,10 +52,10 @@ namespace AnimalsOfCostaRica.Core
                 // Assumes the app's main page is a NavigationPage whose current page is MainPage,
                 // with the search page as its first child; any other layout throws here or on the
                 // next line.
-                var sVM = ((MainPage)((NavigationPage)Application.Current.MainPage).CurrentPage).Children[0].BindingContext as SearchViewModel;
+                var searchViewModel = ((MainPage)((NavigationPage)Application.Current.MainPage).CurrentPage).Children[0].BindingContext as SearchViewModel;
                 
-                sVM.ContentNavigationStack.Add(ordoView);
-                sVM.CurrentContent = ordoView;
+                searchViewModel.ContentNavigationStack.Add(ordoView);
+                searchViewModel.CurrentContent = ordoView;
             });
         }
 
@@ -63,7 +63,7 @@ namespace AnimalsOfCostaRica.Core
         {
             try
             {
-                var cellModelItems = new List<CellModel>();
+                List<CellModel> cellModelItems;
                 using (var realm = Realm.GetInstance(Constants.RealmConfig))
                 {
                     // Sorting and the conversion to cell models both run while the Realm instance

@@ -12,7 +12,7 @@ namespace AnimalsOfCostaRica.Core
 
         protected override bool OnBackButtonPressed()
         {
-            Application.Current.MainPage = (Page)App.Home;
+            Application.Current.MainPage = App.Home;
             // Returning true suppresses the platform's default back action after swapping pages.
             return true;
         }

@@ -19,7 +19,7 @@ namespace AnimalsOfCostaRica.Core
         /// showing a MainPage whose first child is a SearchPage, or the type initializer throws.
         /// Later changes to the main page are not picked up.
         /// </summary>
-        static readonly SearchPage searchView = ((((Application.Current.MainPage as NavigationPage).CurrentPage as MainPage).Children[0] as SearchPage));
+        static readonly SearchPage searchView = ((Application.Current.MainPage as NavigationPage).CurrentPage as MainPage).Children[0] as SearchPage;
         static readonly SearchViewModel searchViewModel = searchView.BindingContext as SearchViewModel;
 
         public event PropertyChangedEventHandler PropertyChanged;

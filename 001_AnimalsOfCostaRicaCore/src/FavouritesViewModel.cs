@@ -76,7 +76,7 @@ namespace AnimalsOfCostaRica.Core
             string[] ids;
             using (var realm = Realm.GetInstance(Constants.RealmConfig))
                 ids = realm.All<Species>().Where(x => x.IsFavourite).ToList().Select(s => s.Id).ToArray();
-            List = new ObservableCollection<Grouping<FormattedString, CellModel>>(ids.SpeciesIdListToGroupingList(out List<string> speciesById, RemoveItem));
+            List = new ObservableCollection<Grouping<FormattedString, CellModel>>(ids.SpeciesIdListToGroupingList(out _, RemoveItem));
             SetListVisibility();
 
             SaveFavouritedIds(ids);
@@ -95,7 +95,7 @@ namespace AnimalsOfCostaRica.Core
             }
 
             // The write is not awaited, so RefreshContent returns before the setting is stored.
-            Task.Run(() => { return Settings.FavouriteSpeciesIds = ids; });
+            Task.Run(() => Settings.FavouriteSpeciesIds = ids);
         }
 
         void RemoveItem(CellModel model)

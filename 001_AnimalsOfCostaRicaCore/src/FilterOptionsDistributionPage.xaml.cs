@@ -25,20 +25,20 @@ namespace AnimalsOfCostaRica.Core
             regions.Add(AO);
         }
 
-        void selectFilter(object sender, System.EventArgs args)
+        void SelectFilter(object sender, System.EventArgs args)
         {
-            FilterModel m = (sender as ViewCell).BindingContext as FilterModel;
-            FilterViewModel vm = BindingContext as FilterViewModel;
+            FilterModel filter = (sender as ViewCell).BindingContext as FilterModel;
+            FilterViewModel viewModel = BindingContext as FilterViewModel;
 
-            if (!m.Marked)
+            if (!filter.Marked)
             {
                 // Marked is read before the add or remove call, so it reflects the state prior to
                 // this tap.
-                vm.DistributionSelectedFilterLabel = vm.AddToFilterList(m, vm.DistributionSelectedFilterEntries, vm.DistributionFilterEntries);
+                viewModel.DistributionSelectedFilterLabel = viewModel.AddToFilterList(filter, viewModel.DistributionSelectedFilterEntries, viewModel.DistributionFilterEntries);
             }
             else
             {
-                vm.DistributionSelectedFilterLabel = vm.RemoveFromFilterList(m, vm.DistributionSelectedFilterEntries, vm.DistributionFilterEntries);
+                viewModel.DistributionSelectedFilterLabel = viewModel.RemoveFromFilterList(filter, viewModel.DistributionSelectedFilterEntries, viewModel.DistributionFilterEntries);
             }
 
             // Rebuilds every overlay from the selected list after each tap, so hiding or showing
@@ -47,7 +47,7 @@ namespace AnimalsOfCostaRica.Core
             {
                 // Matches on StyleId, so each overlay's StyleId in the XAML must equal the filter
                 // entry Name exactly; an overlay whose id matches no entry stays hidden.
-                if (vm.DistributionSelectedFilterEntries.Any(x => x.Name.Equals(region.StyleId)))
+                if (viewModel.DistributionSelectedFilterEntries.Any(x => x.Name.Equals(region.StyleId)))
                 {
                     region.IsVisible = true;
                 }
@@ -57,7 +57,7 @@ namespace AnimalsOfCostaRica.Core
                 }
             }
 
-            vm.SetSpeciesCount();
+            viewModel.SetSpeciesCount();
         }
     }
 }

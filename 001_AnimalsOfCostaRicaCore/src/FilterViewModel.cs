@@ -481,11 +481,11 @@ namespace AnimalsOfCostaRica.Core
             }
 
             // Each level stamps its own type value on all of its entries, Any included.
-            var type = 0;
+            var type = (int)FilterType.Classis;
 
             // The null id means the Any entry never matches the joins on Id at the next level. Its
             // count covers every class.
-            var classisFalseAnyButton = new FilterModel(
+            var classisAnyEntry = new FilterModel(
                 id: null,
                 filterLabel: "Any",
                 numOfSpecies: classisSpeciesCount,
@@ -495,7 +495,7 @@ namespace AnimalsOfCostaRica.Core
 
             var classisEntries = new List<FilterModel>
             {
-                classisFalseAnyButton
+                classisAnyEntry
             };
 
             foreach (var classis in ClassisList.OrderBy(x => x.Sorting))
@@ -537,8 +537,8 @@ namespace AnimalsOfCostaRica.Core
             // Sorting by label can move Any away from the front. It is put back at index 0 because
             // AddToFilterList, RemoveFromFilterList and the label below treat entries[0] as Any.
             classisEntries = classisEntries.OrderBy(x => x.FilterLabel).ToList();
-            classisEntries.Remove(classisFalseAnyButton);
-            classisEntries.Insert(0, classisFalseAnyButton);
+            classisEntries.Remove(classisAnyEntry);
+            classisEntries.Insert(0, classisAnyEntry);
 
             ClassisFilterEntries = classisEntries;
             // Always the Any label, since index 0 is the Any entry.
@@ -570,9 +570,9 @@ namespace AnimalsOfCostaRica.Core
                                     select familia.SpeciesList).Select(x => x.Count).Sum();
             }
 
-            var type = 1;
+            var type = (int)FilterType.Ordo;
 
-            var ordoFalseAnyButton = new FilterModel(
+            var ordoAnyEntry = new FilterModel(
                 id: null,
                 filterLabel: "Any",
                 numOfSpecies: ordoSpeciesCount,
@@ -582,7 +582,7 @@ namespace AnimalsOfCostaRica.Core
 
             var ordoEntries = new List<FilterModel>
             {
-                ordoFalseAnyButton
+                ordoAnyEntry
             };
 
             // Orders from different classes are merged into one list by Sorting.
@@ -617,8 +617,8 @@ namespace AnimalsOfCostaRica.Core
             }
 
             ordoEntries = ordoEntries.OrderBy(x => x.FilterLabel).ToList();
-            ordoEntries.Remove(ordoFalseAnyButton);
-            ordoEntries.Insert(0, ordoFalseAnyButton);
+            ordoEntries.Remove(ordoAnyEntry);
+            ordoEntries.Insert(0, ordoAnyEntry);
 
             OrdoFilterEntries = ordoEntries;
             OrdoSelectedFilterLabel = ordoEntries[0].FilterLabel;
@@ -631,11 +631,10 @@ namespace AnimalsOfCostaRica.Core
             // Families of the orders currently selected at the level above. This is deferred and
             // re-run on each use below.
             var joinedOrdoAndFamilia =
-                from d in (from classis in ClassisList
-                           from ordo in classis.OrdoList
-                           select new {classis, ordo})
-                join model in OrdoSelectedFilterEntries on d.ordo.Id equals model.Id
-                from familia in d.ordo.FamiliaList
+                from classis in ClassisList
+                from ordo in classis.OrdoList
+                join model in OrdoSelectedFilterEntries on ordo.Id equals model.Id
+                from familia in ordo.FamiliaList
                 select familia;
 
             if (!Helpers.Settings.FullVersionThumbnails)
@@ -650,9 +649,9 @@ namespace AnimalsOfCostaRica.Core
                                        select familia.SpeciesList).Select(x => x.Count).Sum();
             }
 
-            var type = 2;
+            var type = (int)FilterType.Familia;
 
-            var familiaFalseAnyButton = new FilterModel(
+            var familiaAnyEntry = new FilterModel(
                 id: null,
                 filterLabel: "Any",
                 numOfSpecies: familiaSpeciesCount,
@@ -662,7 +661,7 @@ namespace AnimalsOfCostaRica.Core
 
             var familiaEntries = new List<FilterModel>
             {
-                familiaFalseAnyButton
+                familiaAnyEntry
             };
 
             foreach (var familia in joinedOrdoAndFamilia.OrderBy(x => x.Sorting))
@@ -692,8 +691,8 @@ namespace AnimalsOfCostaRica.Core
             }
 
             familiaEntries = familiaEntries.OrderBy(x => x.FilterLabel).ToList();
-            familiaEntries.Remove(familiaFalseAnyButton);
-            familiaEntries.Insert(0, familiaFalseAnyButton);
+            familiaEntries.Remove(familiaAnyEntry);
+            familiaEntries.Insert(0, familiaAnyEntry);
 
             FamiliaFilterEntries = familiaEntries;
             FamiliaSelectedFilterLabel = familiaEntries[0].FilterLabel;
@@ -705,28 +704,26 @@ namespace AnimalsOfCostaRica.Core
         {
             // Families selected at the level above. They are reused for the Any count and for each
             // region entry.
-            var joinedFamiliaAndDistribution =
-                from d in (from classis in ClassisList
-                           from ordo in classis.OrdoList
-                           from familia in ordo.FamiliaList
-                           select new {ordo, familia})
-                join model in FamiliaSelectedFilterEntries on d.familia.Id equals model.Id
-                select d.familia;
+            var selectedFamilias =
+                from classis in ClassisList
+                from ordo in classis.OrdoList
+                from familia in ordo.FamiliaList
+                join model in FamiliaSelectedFilterEntries on familia.Id equals model.Id
+                select familia;
 
             int numOfSpeciesThatQualify;
             if (!Helpers.Settings.FullVersionThumbnails)
-                numOfSpeciesThatQualify = (from d in (from familia in joinedFamiliaAndDistribution
-                                                      from species in familia.SpeciesList
-                                                      select new {familia, species})
-                                           where ModelHelper.IsPackageInstalled(d.species)
-                                           select d.species).Count();
+                numOfSpeciesThatQualify = (from familia in selectedFamilias
+                                           from species in familia.SpeciesList
+                                           where ModelHelper.IsPackageInstalled(species)
+                                           select species).Count();
             else
-                numOfSpeciesThatQualify = (from familia in joinedFamiliaAndDistribution
+                numOfSpeciesThatQualify = (from familia in selectedFamilias
                                            from species in familia.SpeciesList
                                            select species).Count();
 
-            var type = 3;
-            var distributionFalseAnyButton = new FilterModel(
+            var type = (int)FilterType.Distribution;
+            var distributionAnyEntry = new FilterModel(
                 id: null,
                 filterLabel: "Any",
                 numOfSpecies: numOfSpeciesThatQualify,
@@ -738,16 +735,16 @@ namespace AnimalsOfCostaRica.Core
             // index 0, as the add and remove methods require.
             var distributionEntries = new List<FilterModel>
             {
-                distributionFalseAnyButton,
-                GetFilterModel(joinedFamiliaAndDistribution, type, "NW", "Northwest"),
-                GetFilterModel(joinedFamiliaAndDistribution, type, "NE", "Northeast"),
-                GetFilterModel(joinedFamiliaAndDistribution, type, "NM", "Northern Mountains"),
-                GetFilterModel(joinedFamiliaAndDistribution, type, "CM", "Central Mountains"),
-                GetFilterModel(joinedFamiliaAndDistribution, type, "SW", "Southwest"),
-                GetFilterModel(joinedFamiliaAndDistribution, type, "SE", "Southeast"),
-                GetFilterModel(joinedFamiliaAndDistribution, type, "SM", "Southern Mountains"),
-                GetFilterModel(joinedFamiliaAndDistribution, type, "PO", "Pacific Ocean"),
-                GetFilterModel(joinedFamiliaAndDistribution, type, "AO", "Atlantic Ocean")
+                distributionAnyEntry,
+                GetFilterModel(selectedFamilias, type, "NW", "Northwest"),
+                GetFilterModel(selectedFamilias, type, "NE", "Northeast"),
+                GetFilterModel(selectedFamilias, type, "NM", "Northern Mountains"),
+                GetFilterModel(selectedFamilias, type, "CM", "Central Mountains"),
+                GetFilterModel(selectedFamilias, type, "SW", "Southwest"),
+                GetFilterModel(selectedFamilias, type, "SE", "Southeast"),
+                GetFilterModel(selectedFamilias, type, "SM", "Southern Mountains"),
+                GetFilterModel(selectedFamilias, type, "PO", "Pacific Ocean"),
+                GetFilterModel(selectedFamilias, type, "AO", "Atlantic Ocean")
             };
 
             DistributionSelectedFilterEntries = new List<FilterModel>();
@@ -771,23 +768,21 @@ namespace AnimalsOfCostaRica.Core
         /// more than the Any count. Example: one species in NW and NE adds 1 to each region but
         /// only 1 to Any.
         /// </summary>
-        private FilterModel GetFilterModel(System.Collections.Generic.IEnumerable<Familia> list, int type, string distributionRegion,
+        private FilterModel GetFilterModel(IEnumerable<Familia> list, int type, string distributionRegion,
             string distributionRegionName)
         {
             int numOfSpeciesThatQualify;
             if (!Helpers.Settings.FullVersionThumbnails)
-                numOfSpeciesThatQualify = (from d in (from familia in list
-                                                      from species in familia.SpeciesList
-                                                      select new {familia, species})
-                                           where d.species.Distribution.Contains(distributionRegion) &&
-                                                 ModelHelper.IsPackageInstalled(d.species)
-                                           select d.species).Count();
+                numOfSpeciesThatQualify = (from familia in list
+                                           from species in familia.SpeciesList
+                                           where species.Distribution.Contains(distributionRegion) &&
+                                                 ModelHelper.IsPackageInstalled(species)
+                                           select species).Count();
             else
-                numOfSpeciesThatQualify = (from d in (from familia in list
-                                                      from species in familia.SpeciesList
-                                                      select new {familia, species})
-                                           where d.species.Distribution.Contains(distributionRegion)
-                                           select d.species).Count();
+                numOfSpeciesThatQualify = (from familia in list
+                                           from species in familia.SpeciesList
+                                           where species.Distribution.Contains(distributionRegion)
+                                           select species).Count();
 
             // Every region entry has a null id, so entries can only be told apart by reference or
             // label.
@@ -804,16 +799,15 @@ namespace AnimalsOfCostaRica.Core
         {
             // This is a deferred query. It is re-run by each loop below against the live lists of
             // the stored classes.
-            var joinedFamiliaAndDistribution =
-                from d in (from classis in ClassisList
-                           from ordo in classis.OrdoList
-                           from familia in ordo.FamiliaList
-                           select new {ordo, familia})
-                join model in FamiliaSelectedFilterEntries on d.familia.Id equals model.Id
-                select d.familia;
+            var selectedFamilias =
+                from classis in ClassisList
+                from ordo in classis.OrdoList
+                from familia in ordo.FamiliaList
+                join model in FamiliaSelectedFilterEntries on familia.Id equals model.Id
+                select familia;
 
             var numOfSpecies = 0;
-            foreach (var familia in joinedFamiliaAndDistribution)
+            foreach (var familia in selectedFamilias)
             {
                 // Count == entries - 1 is the Any state used throughout: every non-Any entry is
                 // selected. In that state species are counted without looking at their region
@@ -840,7 +834,7 @@ namespace AnimalsOfCostaRica.Core
             if (!Helpers.Settings.FullVersionThumbnails)
             {
                 var list = new List<Species>();
-                foreach (var familia in joinedFamiliaAndDistribution)
+                foreach (var familia in selectedFamilias)
                 {
                     list.AddRange(familia.SpeciesList);
                 }
@@ -852,14 +846,14 @@ namespace AnimalsOfCostaRica.Core
                 numOfSpecies -= num;
             }
 
-            SetfinalSpeciesCount(numOfSpecies);
+            SetFinalSpeciesCount(numOfSpecies);
         }
 
         /// <summary>
         /// Drives the Show Matches button text, colour and enabled state, and Clear All visibility,
         /// from the final count.
         /// </summary>
-        private void SetfinalSpeciesCount(int count)
+        private void SetFinalSpeciesCount(int count)
         {
             finalSpeciesCount = count;
 
@@ -937,10 +931,10 @@ namespace AnimalsOfCostaRica.Core
                     }
                 });
                 selectedEntries.Clear();
-                foreach (var label in entries)
+                foreach (var entry in entries)
                 {
-                    if (label != entries[0])
-                        selectedEntries.Add(label);
+                    if (entry != entries[0])
+                        selectedEntries.Add(entry);
                 }
 
                 return entries[0].FilterLabel;
@@ -1025,7 +1019,7 @@ namespace AnimalsOfCostaRica.Core
                 {
                     FilterListingPage filterPage = null;
 
-                    var removeSpeciesThatDoNotMatchDistribution = new System.Collections.Generic.List<Species>();
+                    var removeSpeciesThatDoNotMatchDistribution = new List<Species>();
                     // A separate Realm instance is opened because this runs on a pool thread. A
                     // Realm instance and its objects may only be used on the thread that opened
                     // them, and the field and ClassisList belong to the constructor's thread.

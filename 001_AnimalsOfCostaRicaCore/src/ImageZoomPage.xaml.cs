@@ -16,7 +16,7 @@ namespace AnimalsOfCostaRica.Core
 
         protected override void OnAppearing()
         {
-            if (!Device.RuntimePlatform.Equals("Android")) return;
+            if (!Device.RuntimePlatform.Equals(Device.Android)) return;
 
             // Changing StyleId fires the overlay's ViewToBlurChanged binding so the blur redraws;
             // a non-numeric id resets to "1111".

@@ -17,7 +17,6 @@ namespace AnimalsOfCostaRica.Core
     public class InfoViewModel : AnimalsOfCostaRica.Core.ViewModels.BaseViewModel, INotifyPropertyChanged
     {
         readonly InfoModel _model;
-        bool _isNavigating;
 
         List<PhotoCarouselContent> _list;
         IList<string> _listSpeciesIds;
@@ -161,8 +160,8 @@ namespace AnimalsOfCostaRica.Core
 
             // This expects the main page to be a NavigationPage showing MainPage. If MainPage's
             // first child is not a SearchPage, the click is ignored.
-            var currentPage = Application.Current.MainPage as NavigationPage;
-            var mainPage = currentPage.CurrentPage as MainPage;
+            var navigationPage = Application.Current.MainPage as NavigationPage;
+            var mainPage = navigationPage.CurrentPage as MainPage;
 
             if (!(mainPage.Children[0] is SearchPage searchView))
                 return;

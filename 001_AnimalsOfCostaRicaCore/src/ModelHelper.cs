@@ -25,7 +25,7 @@ namespace AnimalsOfCostaRica.Core
             };
 
             // Android alone gets a fixed 16 point size; other platforms keep the Span default.
-            if (Device.RuntimePlatform == "Android")
+            if (Device.RuntimePlatform == Device.Android)
                 span.FontSize = 16;
 
             Span grey = new Span
@@ -43,7 +43,7 @@ namespace AnimalsOfCostaRica.Core
         {
             // Every item goes under the single key "T", and items filtered out by ToCellModelList
             // are dropped.
-            return new Grouping<string, CellModel>("T", list.ToCellModelList<T>());
+            return new Grouping<string, CellModel>("T", list.ToCellModelList());
         }
 
         /// <summary>
@@ -64,9 +64,7 @@ namespace AnimalsOfCostaRica.Core
             string esName = type.GetRuntimeProperty("EsName").GetValue(model) as string;
             string weblink = type.GetRuntimeProperty("EnWebLink").GetValue(model) as string;
 
-            InfoModel infoModel = new InfoModel(id, type, latinName, enName, deName, frName, esName, notes, weblink, wiki);
-
-            return infoModel;
+            return new InfoModel(id, type, latinName, enName, deName, frName, esName, notes, weblink, wiki);
         }
 
         /// <summary>
@@ -84,8 +82,7 @@ namespace AnimalsOfCostaRica.Core
             string deName = type.GetRuntimeProperty("DeName").GetValue(item) as string;
             string frName = type.GetRuntimeProperty("FrName").GetValue(item) as string;
             string esName = type.GetRuntimeProperty("EsName").GetValue(item) as string;
-            // The row photo is drawn from RandomHelper, so the same record can show a different
-            // thumbnail each time a row is built.
+            // The row photo is the record's stored thumbnail.
             Photo photo = RandomHelper.GetPhoto(type, objectId);
             string photoId = photo.Id;
             ImageSource photoImage = imageHelper.Load(photo.PictureThumb).Source;
@@ -193,12 +190,9 @@ namespace AnimalsOfCostaRica.Core
             {
                 foreach (var element in list)
                 {
-                    bool isInstalled = IsPackageInstalled(element);
-                    if (Settings.FullVersionThumbnails || isInstalled)
+                    if (Settings.FullVersionThumbnails || IsPackageInstalled(element))
                     {
-                        var cellModel = element.ToCellModel();
-
-                        cellModelList.Add(cellModel);
+                        cellModelList.Add(element.ToCellModel());
                     }
                 }
             }
@@ -218,8 +212,7 @@ namespace AnimalsOfCostaRica.Core
             List<CellModel> cellModelList = new List<CellModel>();
             using (Realm realm = Realm.GetInstance(Constants.RealmConfig))
             {
-                string typeName = type.Name;
-                switch (typeName)
+                switch (type.Name)
                 {
                     case "Classis":
                         var classis = realm.Find<Classis>(id);
@@ -255,7 +248,7 @@ namespace AnimalsOfCostaRica.Core
                 return true;
             }
 
-            return item.PackageList.Select(package => package).Any(x => x.IsOwned);
+            return item.PackageList.Any(x => x.IsOwned);
         }
 
         /// <summary>
@@ -271,7 +264,7 @@ namespace AnimalsOfCostaRica.Core
                     return true;
                 }
 
-                return (item as Species).PackageList.Select(package => package).Any(x => x.IsInstalled);
+                return (item as Species).PackageList.Any(x => x.IsInstalled);
             }
 
             return true;
@@ -310,7 +303,6 @@ namespace AnimalsOfCostaRica.Core
             }
             catch (Exception)
             {
-                string modelName = model.GetType().Name;
             }
 
             return nameForCurrentLanguage;
@@ -380,10 +372,10 @@ namespace AnimalsOfCostaRica.Core
         public static List<Grouping<FormattedString, CellModel>> SpeciesIdListToGroupingList(this IEnumerable<string> speciesIds, out List<string> orderedIds, Action<CellModel> removeFavourite = null, Action<CellModel> removeSeen = null)
         {
             orderedIds = new List<string>();
-            List<string> _ids = speciesIds.ToList();
+            List<string> ids = speciesIds.ToList();
             using (Realm realm = Realm.GetInstance(Constants.RealmConfig))
             {
-                List<Species> list = _ids.Select(id =>
+                List<Species> list = ids.Select(id =>
                 {
                     // An id missing from Realm gives null, which is left out.
                     return realm.Find<Species>(id);

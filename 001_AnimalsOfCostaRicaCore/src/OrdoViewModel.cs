@@ -81,7 +81,7 @@ namespace AnimalsOfCostaRica.Core
 
         private void ListViewItemClicked(CellModel cellItem)
         {
-            Navigate(new Action(() =>
+            Navigate(() =>
             {
                 string navbarTitle = ModelHelper.GetNameForCurrentLanguage(cellItem);
                 var familiaView = new FamiliaView { BindingContext = new FamiliaViewModel(cellItem.ObjectId, navbarTitle) };
@@ -89,12 +89,12 @@ namespace AnimalsOfCostaRica.Core
                 // the stack and step to the entry below it.
                 searchViewModel.ContentNavigationStack.Add(familiaView);
                 searchViewModel.CurrentContent = familiaView;
-            }));
+            });
         }
 
         private void NavigationBarBackClicked()
         {
-            Navigate(new Action(() =>
+            Navigate(() =>
             {
                 // The result is -1 if the current view is not in the stack. That case goes to the
                 // else branch, and nothing is removed.
@@ -115,19 +115,19 @@ namespace AnimalsOfCostaRica.Core
                 }
 
                 searchView.ClearSearchProperties();
-            }));
+            });
         }
 
         private void NavigationBarHomeClicked()
         {
-            Navigate(new Action(() =>
+            Navigate(() =>
             {
                 searchViewModel.CurrentContent = searchViewModel.ContentNavigationStack[0];
                 // Removes entries from the end so the remaining indices don't shift, and stops
                 // before index 0 to keep the root. With Count 4, it removes 3, 2 and then 1.
                 for (int i = searchViewModel.ContentNavigationStack.Count - 1; i > 0; i--)
                     searchViewModel.ContentNavigationStack.RemoveAt(i);
-            }));
+            });
         }
 
         private void NavigationBarInfoClicked()

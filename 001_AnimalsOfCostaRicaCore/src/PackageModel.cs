@@ -82,8 +82,8 @@ namespace AnimalsOfCostaRica.Core
                         }
 
                         // Matches StoreId by exact equality and takes the first match.
-                        var firstPackageThatStartsWithProductId = realm.All<Package>().FirstOrDefault(o => o.StoreId.Equals(ProductId));
-                        return firstPackageThatStartsWithProductId?.IsInstalled ?? false;
+                        var packageWithProductId = realm.All<Package>().FirstOrDefault(o => o.StoreId.Equals(ProductId));
+                        return packageWithProductId?.IsInstalled ?? false;
                     }
                 }
 

@@ -46,7 +46,7 @@ namespace AnimalsOfCostaRica.Core
 
         private void ReNewViewModel()
         {
-            BindingContext = _viewModel = _packages == null ? new PackagePurchaseViewModel(null) : new PackagePurchaseViewModel(_packages);
+            BindingContext = _viewModel = new PackagePurchaseViewModel(_packages);
         }
 
         private async void CloseModal(object sender, EventArgs e)
@@ -64,7 +64,7 @@ namespace AnimalsOfCostaRica.Core
                 {
                     if (package.Installed)
                     {
-                        if (!await DisplayAlert(package.Title + " package already installed!", $"Are you sure you want to download & re-install the package?", "Yes", "No"))
+                        if (!await DisplayAlert(package.Title + " package already installed!", "Are you sure you want to download & re-install the package?", "Yes", "No"))
                             return;
                     }
                             

@@ -17,9 +17,9 @@ namespace AnimalsOfCostaRica.Core
 			List<PhotoCarouselContent> photoCarouselContentList = new List<PhotoCarouselContent>();
 			PhotoCarouselContent photoCarouselContent = new PhotoCarouselContent();
 
-			foreach (var i in dictionary)
+			foreach (var entry in dictionary)
 			{
-				bool speciesNotOwned = !ModelHelper.IsSpeciesOwned(i.Value);
+				bool speciesNotOwned = !ModelHelper.IsSpeciesOwned(entry.Value);
 				if (!Helpers.Settings.FullVersionThumbnails && speciesNotOwned)
 					continue;
 
@@ -27,26 +27,26 @@ namespace AnimalsOfCostaRica.Core
 				// while they keep the "nophoto" string default.
 				if (photoCarouselContent.FirstSpecies == null && ((FileImageSource)photoCarouselContent.FirstSpeciesPhotoPath).File.Equals("nophoto"))
 				{
-					photoCarouselContent.FirstSpecies = i.Value;
-					photoCarouselContent.FirstSpeciesPhotoPath = i.Key;
+					photoCarouselContent.FirstSpecies = entry.Value;
+					photoCarouselContent.FirstSpeciesPhotoPath = entry.Key;
 					photoCarouselContent.FirstSpeciesNotOwned = speciesNotOwned;
 				}
 				else if (photoCarouselContent.SecondSpecies == null && ((FileImageSource)photoCarouselContent.SecondSpeciesPhotoPath).File.Equals("nophoto"))
 				{
-					photoCarouselContent.SecondSpecies = i.Value;
-					photoCarouselContent.SecondSpeciesPhotoPath = i.Key;
+					photoCarouselContent.SecondSpecies = entry.Value;
+					photoCarouselContent.SecondSpeciesPhotoPath = entry.Key;
 					photoCarouselContent.SecondSpeciesNotOwned = speciesNotOwned;
 				}
 				else if (photoCarouselContent.ThirdSpecies == null && ((FileImageSource)photoCarouselContent.ThirdSpeciesPhotoPath).File.Equals("nophoto"))
 				{
-					photoCarouselContent.ThirdSpecies = i.Value;
-					photoCarouselContent.ThirdSpeciesPhotoPath = i.Key;
+					photoCarouselContent.ThirdSpecies = entry.Value;
+					photoCarouselContent.ThirdSpeciesPhotoPath = entry.Key;
 					photoCarouselContent.ThirdSpeciesNotOwned = speciesNotOwned;
 				}
 				else if (photoCarouselContent.FourthSpecies == null && ((FileImageSource)photoCarouselContent.FourthSpeciesPhotoPath).File.Equals("nophoto"))
 				{
-					photoCarouselContent.FourthSpecies = i.Value;
-					photoCarouselContent.FourthSpeciesPhotoPath = i.Key;
+					photoCarouselContent.FourthSpecies = entry.Value;
+					photoCarouselContent.FourthSpeciesPhotoPath = entry.Key;
 					photoCarouselContent.FourthSpeciesNotOwned = speciesNotOwned;
 
 					photoCarouselContentList.Add(photoCarouselContent);
@@ -60,7 +60,7 @@ namespace AnimalsOfCostaRica.Core
 
 				// The end is found by comparing species, not position; if the same species appears
 				// under two keys, the loop can stop early.
-				if (i.Value == dictionary.Last().Value)
+				if (entry.Value == dictionary.Last().Value)
 				{
 					photoCarouselContentList.Add(photoCarouselContent);
 					return photoCarouselContentList;

@@ -78,7 +78,7 @@ namespace AnimalsOfCostaRica.Core {
 						break;
 				}
 
-				if (!Device.RuntimePlatform.Equals ("iOS")) {
+				if (!Device.RuntimePlatform.Equals (Device.iOS)) {
 					return;
 				}
 

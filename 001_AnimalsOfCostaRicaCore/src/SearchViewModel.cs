@@ -175,8 +175,7 @@ namespace AnimalsOfCostaRica.Core
             CurrentContent = ContentNavigationStack[0];
 
             // The button icons start from the persisted view mode, not from any content shown yet.
-            var viewModeEnum = Settings.SearchListingHasDetails ? GroupingViewMode.Details : GroupingViewMode.Thumbnails;
-            SetBtnImageSource(viewModeEnum);
+            SetBtnImageSource(Settings.SearchListingHasDetails ? GroupingViewMode.Details : GroupingViewMode.Thumbnails);
 
             IsContentVisible = true;
         }
@@ -197,25 +196,25 @@ namespace AnimalsOfCostaRica.Core
             // Reads the SearchText property, not the argument passed to SearchTextChanged, so both
             // must agree when a search runs.
             var txt = SearchText.ToLower();
-            var propInfo = item.GetType();
+            var type = item.GetType();
 
-            if (propInfo == typeof(Species))
+            if (type == typeof(Species))
             {
-                if ((propInfo.GetRuntimeProperty("LatinSynonyms")?.GetValue(item) as string).ToLower().Contains(txt) ||
-                    (propInfo.GetRuntimeProperty("EnSynonyms").GetValue(item) as string).ToLower().Contains(txt) ||
-                    (propInfo.GetRuntimeProperty("DeSynonyms").GetValue(item) as string).ToLower().Contains(txt) ||
-                    (propInfo.GetRuntimeProperty("EsSynonyms").GetValue(item) as string).ToLower().Contains(txt) ||
-                    (propInfo.GetRuntimeProperty("FrSynonyms").GetValue(item) as string).ToLower().Contains(txt))
+                if ((type.GetRuntimeProperty("LatinSynonyms")?.GetValue(item) as string).ToLower().Contains(txt) ||
+                    (type.GetRuntimeProperty("EnSynonyms").GetValue(item) as string).ToLower().Contains(txt) ||
+                    (type.GetRuntimeProperty("DeSynonyms").GetValue(item) as string).ToLower().Contains(txt) ||
+                    (type.GetRuntimeProperty("EsSynonyms").GetValue(item) as string).ToLower().Contains(txt) ||
+                    (type.GetRuntimeProperty("FrSynonyms").GetValue(item) as string).ToLower().Contains(txt))
                 {
                     return true;
                 }
             }
 
-            return (propInfo.GetRuntimeProperty("LatinName").GetValue(item) as string).ToLower().Contains(txt) ||
-                   (propInfo.GetRuntimeProperty("EnName").GetValue(item) as string).ToLower().Contains(txt) ||
-                   (propInfo.GetRuntimeProperty("DeName").GetValue(item) as string).ToLower().Contains(txt) ||
-                   (propInfo.GetRuntimeProperty("EsName").GetValue(item) as string).ToLower().Contains(txt) ||
-                   (propInfo.GetRuntimeProperty("FrName").GetValue(item) as string).ToLower().Contains(txt);
+            return (type.GetRuntimeProperty("LatinName").GetValue(item) as string).ToLower().Contains(txt) ||
+                   (type.GetRuntimeProperty("EnName").GetValue(item) as string).ToLower().Contains(txt) ||
+                   (type.GetRuntimeProperty("DeName").GetValue(item) as string).ToLower().Contains(txt) ||
+                   (type.GetRuntimeProperty("EsName").GetValue(item) as string).ToLower().Contains(txt) ||
+                   (type.GetRuntimeProperty("FrName").GetValue(item) as string).ToLower().Contains(txt);
         }
 
         /// <summary>
@@ -248,11 +247,11 @@ namespace AnimalsOfCostaRica.Core
 
                                     .OrderBy(x => x.Sorting)
 
-                                    .SelectMany(classis => classis.OrdoList.OrderBy(x => x.Sorting), (classis, ordo) => new { classis, ordo })
+                                    .SelectMany(classis => classis.OrdoList.OrderBy(x => x.Sorting))
 
-                                    .SelectMany(d => d.ordo.FamiliaList.OrderBy(x => x.Sorting), (d, familia) => new { d, familia })
+                                    .SelectMany(ordo => ordo.FamiliaList.OrderBy(x => x.Sorting))
 
-                                    .SelectMany(d => d.familia.SpeciesList.OrderBy(x => x.Sorting), (d, species) => species)
+                                    .SelectMany(familia => familia.SpeciesList.OrderBy(x => x.Sorting))
 
                                     .Where(x => ContainsSearchText(x) ||
                                                 ContainsSearchText(x.Familia) ||
@@ -260,7 +259,7 @@ namespace AnimalsOfCostaRica.Core
                                                 ContainsSearchText(x.Familia.Ordo.Classis)
                                           )
 
-                                    .ToList(), null, null);
+                                    .ToList());
                         }
 
                         // The view mode is read when the search finishes, so a change made in

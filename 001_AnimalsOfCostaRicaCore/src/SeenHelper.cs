@@ -16,23 +16,23 @@ namespace AnimalsOfCostaRica.Core
         public static void ToggleSeen(this CellModel model, Action<CellModel> remove = null)
         {
             bool newState = !model.HasSeen;
-            Device.BeginInvokeOnMainThread(delegate
+            Device.BeginInvokeOnMainThread(() =>
             {
                 model.HasSeen = newState;
             });
 
-            Task.Run(delegate
+            Task.Run(() =>
             {
                 using (Realm realm = Realm.GetInstance(Constants.RealmConfig))
                 {
                     string objectId = model.ObjectId;
-                    Species obj = realm.Find<Species>(objectId);
+                    Species species = realm.Find<Species>(objectId);
 
                     // The write runs on its own Realm instance, because Realm instances cannot be
                     // shared across threads.
-                    realm.Write(delegate
+                    realm.Write(() =>
                     {
-                        obj.HasSeen = newState;
+                        species.HasSeen = newState;
                     });
                 }
             });

@@ -94,7 +94,7 @@ namespace AnimalsOfCostaRica.Core
                     .ToArray();
 
             List = new ObservableCollection<Grouping<FormattedString, CellModel>>
-                (ModelHelper.SpeciesIdListToGroupingList(newIds, out var familiaMap, null, RemoveItem));
+                (ModelHelper.SpeciesIdListToGroupingList(newIds, out _, null, RemoveItem));
 
             SetListVisibility();
             SaveSeenIds(newIds);

@@ -23,16 +23,14 @@ namespace AnimalsOfCostaRica.Core
             // as the unfolded history) survives navigating away and back.
             BindingContext = viewModel ?? (viewModel = new SpeciesDetailsViewModel(model));
 
-            SpeciesDetailsViewModel m = (SpeciesDetailsViewModel)BindingContext;
             // Subscribed on each appearance and removed in OnDisappearing, so the handler is
             // attached once while visible.
-            m.OnWikipediaHistoryToggled += wikipediaHistoryToggled;
+            viewModel.OnWikipediaHistoryToggled += wikipediaHistoryToggled;
         }
 
         protected override void OnDisappearing()
         {
-            SpeciesDetailsViewModel d = (SpeciesDetailsViewModel)BindingContext;
-            d.OnWikipediaHistoryToggled -= wikipediaHistoryToggled;
+            viewModel.OnWikipediaHistoryToggled -= wikipediaHistoryToggled;
 
             base.OnDisappearing();
         }

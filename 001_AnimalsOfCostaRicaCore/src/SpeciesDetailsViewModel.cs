@@ -24,7 +24,6 @@ namespace AnimalsOfCostaRica.Core
 
         readonly Species model;
 
-        bool _isNavigating;
 
         public event PropertyChangedEventHandler PropertyChanged;
 

@@ -1,9 +1,5 @@
-using Newtonsoft.Json;
-using Plugin.InAppBilling;
-using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Xamarin.Forms.Xaml.Diagnostics;
 
 namespace AnimalsOfCostaRica.Core
 {

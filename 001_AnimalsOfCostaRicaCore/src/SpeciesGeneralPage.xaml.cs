@@ -6,23 +6,10 @@ namespace AnimalsOfCostaRica.Core
 {
     public partial class SpeciesGeneralPage : ContentPage
     {
-        private ContentPage ThisPage;
-        private Xamarin.Forms.IndicatorView IndicatorView;
-
         public SpeciesGeneralPage()
         {
             InitializeComponent();
-            // The XAML does not name the page ThisPage (XamlG would declare that field twice), so
-            // the image template's binding source is set here.
-            ThisPage = this;
             speciesCarousel.ItemTemplate = new DataTemplate(CreateSpeciesImageTemplate);
-        }
-
-        private void __InitComponentRuntime()
-        {
-            this.LoadFromXaml(typeof(SpeciesGeneralPage));
-            ThisPage = this.FindByName<ContentPage>("ThisPage");
-            IndicatorView = this.FindByName<Xamarin.Forms.IndicatorView>("IndicatorView");
         }
 
         /// <summary>

@@ -88,10 +88,10 @@ namespace AnimalsOfCostaRica.Core
         {
             get
             {
-                var tmp = ModelHelper.GetNameForCurrentLanguage(ModelHelper.ToInfoModel(Familia));
+                var localName = ModelHelper.GetNameForCurrentLanguage(ModelHelper.ToInfoModel(Familia));
                 // Adds a leading space and parentheses. Example: "Felidae" plus a localized name
                 // gives "Felidae (name)"; with no localized name it adds nothing.
-                return string.IsNullOrWhiteSpace(tmp) ? string.Empty : " (" + tmp + ")";
+                return string.IsNullOrWhiteSpace(localName) ? string.Empty : " (" + localName + ")";
             }
         }
         /// <summary>
@@ -104,8 +104,8 @@ namespace AnimalsOfCostaRica.Core
         {
             get
             {
-                var tmp = ModelHelper.GetNameForCurrentLanguage(ModelHelper.ToInfoModel(Ordo));
-                return string.IsNullOrWhiteSpace(tmp) ? string.Empty : " (" + tmp + ")";
+                var localName = ModelHelper.GetNameForCurrentLanguage(ModelHelper.ToInfoModel(Ordo));
+                return string.IsNullOrWhiteSpace(localName) ? string.Empty : " (" + localName + ")";
             }
         }
         public string OrdoName => Ordo?.LatinName + OrdoLanguageName;
@@ -114,8 +114,8 @@ namespace AnimalsOfCostaRica.Core
         {
             get
             {
-                var tmp = ModelHelper.GetNameForCurrentLanguage(ModelHelper.ToInfoModel(Classis));
-                return string.IsNullOrWhiteSpace(tmp) ? string.Empty : " (" + tmp + ")";
+                var localName = ModelHelper.GetNameForCurrentLanguage(ModelHelper.ToInfoModel(Classis));
+                return string.IsNullOrWhiteSpace(localName) ? string.Empty : " (" + localName + ")";
             }
         }
         public string ClassisName => Classis?.LatinName + ClassisLanguageName;
@@ -277,7 +277,7 @@ namespace AnimalsOfCostaRica.Core
 
         private async System.Threading.Tasks.Task DownloadOwnedPackageAsync()
         {
-            string package;
+            string storeId;
             // Deferred query, so each Any/FirstOrDefault below re-runs the filter and the size
             // sort. Sorting ascending by total file bytes means the first match is the smallest
             // package.
@@ -289,14 +289,14 @@ namespace AnimalsOfCostaRica.Core
             // back to Package-2. Example: owned A (50 MB), Package-2 and B (20 MB) gives B. With A
             // and B not owned, it gives Package-2.
             if (ownedPackages.Any(p => !(p.Id.Equals("Package-1") || p.Id.Equals("Package-2"))))
-                package = ownedPackages.FirstOrDefault(p => !(p.Id.Equals("Package-1") || p.Id.Equals("Package-2"))).StoreId;
+                storeId = ownedPackages.FirstOrDefault(p => !(p.Id.Equals("Package-1") || p.Id.Equals("Package-2"))).StoreId;
             else
-                package = ownedPackages.FirstOrDefault(p => p.Id.Equals("Package-2"))?.StoreId;
+                storeId = ownedPackages.FirstOrDefault(p => p.Id.Equals("Package-2"))?.StoreId;
 
             // A blank result covers two cases: no suitable owned package, or a blank StoreId. Both
             // fall back to the general download.
-            if (!string.IsNullOrWhiteSpace(package))
-                await DownloadHelper.DownloadByStoreIdAsync(new[] { package });
+            if (!string.IsNullOrWhiteSpace(storeId))
+                await DownloadHelper.DownloadByStoreIdAsync(new[] { storeId });
             else
                 DownloadHelper.Download();
         }

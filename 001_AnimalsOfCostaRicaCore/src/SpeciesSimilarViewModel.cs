@@ -59,17 +59,17 @@ namespace AnimalsOfCostaRica.Core
         private List<PhotoCarouselContent> GetCarouselContentList()
         {
             var imageHelper = DependencyService.Get<IImageHelper>();
-            var imageSourceSpeciesList = new Dictionary<ImageSource, Species>();
+            var speciesByImageSource = new Dictionary<ImageSource, Species>();
 
             // _model and its SimilarSpeciesList must be non-null. Dictionary.Add throws if two
             // loads return an equal ImageSource key.
             foreach (var species in _model.SimilarSpeciesList)
             {
                 var photo = RandomHelper.GetPhoto(typeof(Species), species.Id);
-                imageSourceSpeciesList.Add(imageHelper.Load(photo.PictureThumb).Source, species);
+                speciesByImageSource.Add(imageHelper.Load(photo.PictureThumb).Source, species);
             }
 
-            return PhotoCarouselHelper.ToInfoCarouselContentList(imageSourceSpeciesList);
+            return PhotoCarouselHelper.ToInfoCarouselContentList(speciesByImageSource);
         }
     }
 }

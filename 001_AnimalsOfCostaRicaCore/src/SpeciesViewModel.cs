@@ -215,13 +215,13 @@ namespace AnimalsOfCostaRica.Core
                     if (viewModel != null)
                     {
                         var infoPage = new InfoPage { BindingContext = viewModel };
-                        var tabbedPage = new TabbedModalNavigationPage(infoPage)
+                        var navPage = new TabbedModalNavigationPage(infoPage)
                         {
                             BarBackgroundColor = Colors.NavigationBar,
                             BarTextColor = Color.White,
                         };
                     
-                        await SearchView.Navigation.PushModalAsync(tabbedPage);
+                        await SearchView.Navigation.PushModalAsync(navPage);
                     }
                 }
             });

@@ -12,7 +12,7 @@ namespace AnimalsOfCostaRica.Core.Controls
 			BindableProperty.Create(propertyName: nameof(ViewToBlur),
 									returnType: typeof(object),
 									declaringType: typeof(BlurStackLayout),
-									defaultValue: default(object),
+									defaultValue: null,
 									defaultBindingMode: BindingMode.TwoWay);
 
 		public object ViewToBlur

@@ -17,7 +17,7 @@ namespace AnimalsOfCostaRica.Core.Controls
 			BindableProperty.Create(propertyName: nameof(CurrentIndexChangedCommand),
 									returnType: typeof(ICommand),
 									declaringType: typeof(ImageZoomSliderView),
-									defaultValue: default(ICommand),
+									defaultValue: null,
 									defaultBindingMode: BindingMode.TwoWay);
 
 		public ICommand CurrentIndexChangedCommand
@@ -87,7 +87,7 @@ namespace AnimalsOfCostaRica.Core.Controls
 			BindableProperty.Create(propertyName: nameof(PlatformView),
 									returnType: typeof(object),
 									declaringType: typeof(ImageZoomSliderView),
-									defaultValue: default(object),
+									defaultValue: null,
 									defaultBindingMode: BindingMode.TwoWay);
 
 		public object PlatformView
@@ -104,7 +104,7 @@ namespace AnimalsOfCostaRica.Core.Controls
 			}
 		}
 
-		bool ct;
+		bool _shouldShowInterface;
 
 		/// <summary>
 		/// Plain field, not a bindable property: it can be a binding source and raises
@@ -112,12 +112,12 @@ namespace AnimalsOfCostaRica.Core.Controls
 		/// </summary>
 		public bool ShouldShowInterface
 		{
-			get => ct;
+			get => _shouldShowInterface;
 			set
 			{
-				if (ct == value)
+				if (_shouldShowInterface == value)
 					return;
-				ct = value;
+				_shouldShowInterface = value;
 				OnPropertyChanged(nameof(ShouldShowInterface));
 			}
 		}

@@ -61,34 +61,34 @@ namespace AnimalsOfCostaRica.Core.Helpers
 
                 // A package offers a choice of quality only when at least one of its files has
                 // "medres" in its file name.
-                bool IsIncludesHiResImages = selectedRealmPackages.Any(p => p.Files.Any(f => !string.IsNullOrEmpty(f.Url) && Path.GetFileName(f.Url).Contains("medres")));
+                bool hasMedResOption = selectedRealmPackages.Any(p => p.Files.Any(f => !string.IsNullOrEmpty(f.Url) && Path.GetFileName(f.Url).Contains("medres")));
 
                 long selectedTotalByteSize = selectedRealmPackages.Sum(p => p.Files.Sum(f => f.ByteSize)),
-                selectedHighRes = selectedTotalByteSize * (long)2;
+                selectedHighRes = selectedTotalByteSize * 2;
                 string selectedHighResReadableSize = selectedHighRes.ToReadableHardDriveSpace();
 
                 long selectedMedResTotalByteSize = selectedRealmPackages.Sum(p => p.Files.Where(f => !string.IsNullOrEmpty(f.Url) && Path.GetFileName(f.Url).Contains("medres")).Sum(f => f.ByteSize)),
-                selectedMedRes = selectedMedResTotalByteSize * (long)2;
+                selectedMedRes = selectedMedResTotalByteSize * 2;
                 string selectedMedResReadableSize = selectedMedRes.ToReadableHardDriveSpace();
 
                 // The space checks use the doubled size shown to the user, which covers the
                 // download and its extraction.
                 bool hasEnoughSpaceForHiRes = DownloadManager.HasEnoughSpaceFor(selectedHighRes);
                 bool hasEnoughSpaceForMedRes = DownloadManager.HasEnoughSpaceFor(selectedMedRes);
-                string downloadingMessage = $"High resolution images ({selectedHighResReadableSize}) for optimum zooming experience but longer download and installation time.";
-                string alertMessage = $"Medium resolution images ({selectedMedResReadableSize}) for basic zooming experience but faster download and installation time.";
+                string hiResOptionText = $"High resolution images ({selectedHighResReadableSize}) for optimum zooming experience but longer download and installation time.";
+                string medResOptionText = $"Medium resolution images ({selectedMedResReadableSize}) for basic zooming experience but faster download and installation time.";
 
                 if (hasEnoughSpaceForHiRes)
                 {
-                    if (IsIncludesHiResImages)
+                    if (hasMedResOption)
                     {
-                        await PopupNavigation.Instance.PushAsync(new DownloadOptionsPopUpView("You have enough space for either of two download options", alertMessage, downloadingMessage, storeIds));
+                        await PopupNavigation.Instance.PushAsync(new DownloadOptionsPopUpView("You have enough space for either of two download options", medResOptionText, hiResOptionText, storeIds));
                     }
                     else {
-                        await PopupNavigation.Instance.PushAsync(new DownloadOptionsPopUpView("High resolution images will be downloaded", null, downloadingMessage, storeIds));
+                        await PopupNavigation.Instance.PushAsync(new DownloadOptionsPopUpView("High resolution images will be downloaded", null, hiResOptionText, storeIds));
                     }
                 }
-                else if (!hasEnoughSpaceForHiRes && hasEnoughSpaceForMedRes && IsIncludesHiResImages)
+                else if (!hasEnoughSpaceForHiRes && hasEnoughSpaceForMedRes && hasMedResOption)
                 {
                     await PopupNavigation.Instance.PushAsync(new DownloadOptionsPopUpView("Medium resolution images will be downloaded", $"The remaining memory on your device only allows to download medium resolution images ({selectedMedResReadableSize}) which are good but only allow for basic zooming. Do you want to continue?", null, storeIds));
                 }
@@ -142,9 +142,8 @@ namespace AnimalsOfCostaRica.Core.Helpers
             // a thumbnail update.
             var lastDownloadAttemptPackages = Settings.LastDownloadAttemptPackages;
             var lastDownloadAttemptDatetime = Settings.LastDownloadAttemptDatetime;
-            var isDownloading = Manager != null;
 
-            if (!ConnectivityHelper.HasValidConnection() || isDownloading || string.IsNullOrWhiteSpace(lastDownloadAttemptPackages))
+            if (!ConnectivityHelper.HasValidConnection() || IsDownloading || string.IsNullOrWhiteSpace(lastDownloadAttemptPackages))
                 return;
 
             // DateTime.Parse throws if no attempt date was ever saved. That date is written in
@@ -360,7 +359,7 @@ namespace AnimalsOfCostaRica.Core.Helpers
 
                     // Overall progress is total bytes written by all files over the total expected
                     // for the whole download, e.g. 30 MB of 120 MB gives 0.25.
-                    var progress = ((double)Manager.TotalBytesWritten / (double)Manager.TotalBytesExpected);
+                    var progress = (double)Manager.TotalBytesWritten / Manager.TotalBytesExpected;
 
 					var oldProgress = App.ProgressBarVM.Progress;
 
@@ -389,7 +388,7 @@ namespace AnimalsOfCostaRica.Core.Helpers
 						{
 							case DownloadFileStatus.COMPLETED:
 
-								DialogHelper.ShowToast("Extracting files from archive...", default(TimeSpan));
+								DialogHelper.ShowToast("Extracting files from archive...");
 
 								try
 								{

@@ -237,18 +237,18 @@ namespace AnimalsOfCostaRica.Core.Helpers
                                 continue;
                             }
 
-                            var packageIsHdButAlreadyInstalled = isHiRes && package.IsInstalled;
+                            var isHiResOfInstalledPackage = isHiRes && package.IsInstalled;
 
                             // In update mode only demo files, or hi-res files of already installed
                             // packages, are candidates.
-                            var cond1 = isDemo || packageIsHdButAlreadyInstalled;
+                            var isUpdateCandidate = isDemo || isHiResOfInstalledPackage;
                             // Equal version strings mean installed files are current; otherwise
                             // installed files are fetched again.
-                            var cond2 = Settings.UpdateDatabaseVersion.ToLower().Equals(Settings.InstalledPackageFilesDbVersion.ToLower());
-                            var cond3 = file.IsInstalled && !cond2;
-                            var cond4 = !file.IsInstalled || cond3;
+                            var isInstalledVersionCurrent = Settings.UpdateDatabaseVersion.ToLower().Equals(Settings.InstalledPackageFilesDbVersion.ToLower());
+                            var isInstalledButOutdated = file.IsInstalled && !isInstalledVersionCurrent;
+                            var isMissingOrOutdated = !file.IsInstalled || isInstalledButOutdated;
 
-                            var shouldDownload = cond1 && cond4;
+                            var shouldDownload = isUpdateCandidate && isMissingOrOutdated;
                             if (shouldDownload)
                             {
                                 downloadSize += file.ByteSize;
@@ -296,9 +296,9 @@ namespace AnimalsOfCostaRica.Core.Helpers
                                 continue;
                             }
 
-                            var cond1 = Settings.UpdateDatabaseVersion.ToLower().Equals(Settings.InstalledPackageFilesDbVersion.ToLower());
-                            var cond2 = file.IsInstalled && !cond1;
-                            var shouldDownload = !file.IsInstalled || cond2;
+                            var isInstalledVersionCurrent = Settings.UpdateDatabaseVersion.ToLower().Equals(Settings.InstalledPackageFilesDbVersion.ToLower());
+                            var isInstalledButOutdated = file.IsInstalled && !isInstalledVersionCurrent;
+                            var shouldDownload = !file.IsInstalled || isInstalledButOutdated;
                             if (shouldDownload)
                             {
                                 downloadSize += file.ByteSize;
@@ -370,9 +370,7 @@ namespace AnimalsOfCostaRica.Core.Helpers
 
             // Example: 200 MB requested becomes 300 MB, which free space must strictly exceed.
             downloadSize += (long)(downloadSize * FREE_SPACE_CHECK_ADDITIONAL_PERCENTAGE);
-            var hasEnoughSpace = freeSpace > downloadSize;
-
-            return hasEnoughSpace;
+            return freeSpace > downloadSize;
         }
 
         #endregion

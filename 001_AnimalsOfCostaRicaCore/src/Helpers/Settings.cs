@@ -274,8 +274,7 @@ namespace AnimalsOfCostaRica.Core.Helpers
             {
                 // Stored JSON "null" deserialises to a null array, so callers can get null here as
                 // well as an empty array.
-                var arr = JsonConvert.DeserializeObject<string[]>(text);
-                return arr;
+                return JsonConvert.DeserializeObject<string[]>(text);
             }
             catch (Exception)
             {
@@ -326,17 +325,17 @@ namespace AnimalsOfCostaRica.Core.Helpers
             }
         }
 
-        static bool _shouldRemovePreviousThumbs = Preferences.Get(nameof(ShouldRemoveOldThumbs), false);
+        static bool _shouldRemoveOldThumbs = Preferences.Get(nameof(ShouldRemoveOldThumbs), false);
 
         public static bool ShouldRemoveOldThumbs
         {
-            get => _shouldRemovePreviousThumbs;
+            get => _shouldRemoveOldThumbs;
             set
             {
-                if (value == _shouldRemovePreviousThumbs)
+                if (value == _shouldRemoveOldThumbs)
                     return;
 
-                _shouldRemovePreviousThumbs = value;
+                _shouldRemoveOldThumbs = value;
                 Preferences.Set(nameof(ShouldRemoveOldThumbs), value);
             }
         }
