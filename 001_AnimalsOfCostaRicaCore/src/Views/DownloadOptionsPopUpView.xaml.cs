@@ -29,7 +29,7 @@ namespace AnimalsOfCostaRica.Core.Views
         /// <summary>
         /// Cancel only pops the popup; no download command runs.
         /// </summary>
-        async void Button_OnClicked(object sender, System.EventArgs e)
+        async void CancelButton_OnClicked(object sender, System.EventArgs e)
         {
             await CloseAsync();
         }
